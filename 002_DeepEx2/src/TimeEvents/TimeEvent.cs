@@ -1,0 +1,10 @@
+namespace DeepEx2.TimeEvents
+{
+    public interface TimeEvent
+    {
+        string GetTag();
+
+        int GetObjectType();
+
+    }
+}

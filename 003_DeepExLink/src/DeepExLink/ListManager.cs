@@ -1,0 +1,330 @@
+/*
+ * Wraps a List<T> passed as object with tag-based add, insert, lookup and removal for items that
+ * implement IUniqueKey, and throws DuplicateDefinitionException when a tag is reused. An optional
+ * dictionary mode keeps a tag-to-item cache beside the list. Once useDictionary is true, tag
+ * lookups read only the cache, so the list and the cache must be changed together through these
+ * methods. Every method casts listRef to List<T>, so T must match the list's real element type.
+ */
+using System;
+using System.Collections.Generic;
+namespace DeepExLink
+{
+    public class ListManager
+    {
+        //This class implements the added functionality to clear the use of List<T> class 
+        //on wrappers.
+
+        public bool useDictionary = false;
+
+        private Dictionary<string, Object> dictionary;
+
+        /// <summary>
+        /// Turns dictionary mode on and fills the cache from the current list; two items with the
+        /// same tag make Dictionary.Add throw ArgumentException.
+        /// </summary>
+        public void InitializeDictionary<T>(object listRef)
+        {
+            useDictionary = true;
+            dictionary = new Dictionary<string, Object>();
+            //Add the already existing
+            List<T> theList = (List<T>)listRef;
+            foreach (T e in theList)
+            {
+                dictionary.Add(((IUniqueKey)e).getTag(), e);
+            }
+        }
+
+        /// <summary>
+        /// Empties the list and, in dictionary mode, the cache; a missing cache is built from the
+        /// now empty list.
+        /// </summary>
+        public void Reset<T>(object listRef)
+        {
+            List<T> theList = (List<T>)listRef;
+            theList.Clear();
+            if (useDictionary)
+            {
+                if (dictionary != null)
+                {
+                    dictionary.Clear();
+                }
+                else
+                {
+                    InitializeDictionary<T>(listRef);
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Empties only the cache and keeps the list's items; a missing cache is built from the
+        /// list instead.
+        /// </summary>
+        public void ResetCache<T>(object listRef)
+        {
+            List<T> theList = (List<T>)listRef;
+            if (useDictionary)
+            {
+                if (dictionary != null)
+                {
+                    dictionary.Clear();
+                }
+                else
+                {
+                    InitializeDictionary<T>(listRef);
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Shallow copy: the new list holds the same item references.
+        /// </summary>
+        public static List<T> CloneList<T>(object listRef)
+        {
+            List<T> aList = (List<T>)listRef;
+            List<T> resultList = new List<T>();
+
+            foreach (T item in aList)
+            {
+                resultList.Add(item);
+            }
+            return resultList;
+        }
+
+        /// <summary>
+        /// Returns false for a null list or item, throws DuplicateDefinitionException for an
+        /// existing tag, and otherwise appends the item and adds it to the cache.
+        /// </summary>
+        public bool AddItem<T>(object listRef, IUniqueKey newItem)
+        {
+            List<T> aList = (List<T>)listRef;
+            if (listRef != null)
+            {
+                if (newItem == null) return false; //Null exception
+                if (this.GetItemByTag<T>(listRef, newItem.getTag()) == null)
+                {
+                    aList.Add((T)newItem);
+                    if (useDictionary)
+                    {
+                        dictionary.Add(newItem.getTag(), newItem);
+                    }
+                    return true;
+                }
+                else
+                {
+                    DeepExProject.DuplicateDefinitionException e = new DeepExProject.DuplicateDefinitionException("Duplicate Item Definition");
+                    throw e;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Accepts only positions of existing items, 0 to Count - 1; with 3 items, position 3
+        /// returns false, and an empty list always returns false.
+        /// </summary>
+        public bool InsertItem<T>(object listRef, IUniqueKey newItem, int position)
+        {
+            List<T> aList = (List<T>)listRef;
+            if (newItem == null) return false; //Null exception
+            if (position > aList.Count - 1) return false; //Index exception
+            if (this.GetItemByTag<T>(aList, newItem.getTag()) == null)
+            {
+                aList.Insert(position, (T)newItem);
+                if (useDictionary)
+                {
+                    dictionary.Add(newItem.getTag(), newItem);
+                }
+                return true;
+            }
+            else
+            {
+                DeepExProject.DuplicateDefinitionException e = new DeepExProject.DuplicateDefinitionException("Duplicate Item Definition");
+                throw e;
+            }
+        }
+
+
+        public Object GetFromDictionary(string tag)
+        {
+            if (dictionary != null)
+            {
+                if (dictionary.ContainsKey(tag)) return dictionary[tag];
+                else return null;
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// In dictionary mode the answer comes from the cache alone. Otherwise the list is scanned
+        /// in order, and the first exact, case-sensitive tag match wins.
+        /// </summary>
+        public IUniqueKey GetItemByTag<T>(object listRef, string tag)
+        {
+            if (useDictionary)
+            {
+                return (IUniqueKey)GetFromDictionary(tag);
+            }
+
+            List<T> aList = (List<T>)listRef;
+            if (aList != null)
+            {
+                foreach (T e in aList)
+                {
+                    IUniqueKey item = (IUniqueKey)e;
+                    if (item.getTag() == tag)
+                    {
+                        return item;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Returns null for any index below 0 or past the last item.
+        /// </summary>
+        public IUniqueKey GetItemByIndex<T>(object listRef, int index)
+        {
+            List<T> aList = (List<T>)listRef;
+            if (index < 0 ||
+                index > aList.Count - 1)
+            {
+                return null;
+            }
+            else
+            {
+                return (IUniqueKey)aList[index];
+            }
+        }
+
+        /// <summary>
+        /// Static, and always scans the list; returns -1 when the list is null or no tag matches.
+        /// </summary>
+        public static int GetTagIndex<T>(object listRef, string tag)
+        {
+            int result = -1;
+            List<T> aList = (List<T>)listRef;
+            if (aList != null)
+            {
+                for (int i = 0; i < aList.Count; i++)
+                {
+                    if (((IUniqueKey)aList[i]).getTag() == tag)
+                    {
+                        return i;
+                    }
+
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Removes the cache entry first, then List.Remove deletes the first item equal to the one
+        /// found.
+        /// </summary>
+        public bool RemoveItemByTag<T>(object listRef, string tag)
+        {
+            List<T> aList = (List<T>)listRef;
+            if (aList != null)
+            {
+                IUniqueKey item = this.GetItemByTag<T>(listRef, tag);
+                if (item != null)
+                {
+                    if (useDictionary)
+                    {
+                        dictionary.Remove(item.getTag());
+                    }
+                    aList.Remove((T)item);
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public bool RemoveItemByIndex<T>(object listRef, int index)
+        {
+            List<T> aList = (List<T>)listRef;
+            if (aList != null)
+            {
+                IUniqueKey item = this.GetItemByIndex<T>(listRef, index);
+                if (item != null)
+                {
+                    if (useDictionary)
+                    {
+                        dictionary.Remove(item.getTag());
+                    }
+                    aList.Remove((T)item);
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+       
+        /// <summary>
+        /// Picks items by tag membership and removes them by index, returning how many were
+        /// removed. With tags A, B, C and TagList [B], it removes B and returns 1 when
+        /// KeepOnlyItemsInList is false; when it is true, it removes C then A and returns 2.
+        /// </summary>
+        public int RemoveItemsByList<T>(object listRef, List<string> TagList, bool KeepOnlyItemsInList)
+        {
+            int counter = 0;
+            List<T> aList = (List<T>)listRef;
+            List<int> indexList = new List<int>();
+
+            // Walking from the end fills indexList in descending order, so each removal leaves the
+            // earlier indices valid.
+            for (int i = aList.Count - 1; i >= 0; i--)
+            {
+                string tag = ((IUniqueKey)aList[i]).getTag();
+
+                if (TagList.Contains(tag))
+                {
+                    if (KeepOnlyItemsInList == false)
+                    {
+                        indexList.Add(i);
+                    }
+                }
+                else
+                {
+                    if (KeepOnlyItemsInList == true)
+                    {
+                        indexList.Add(i);
+                    }
+                }
+
+            }
+
+            //Remove items from index in decreasing order
+            foreach (int index in indexList)
+            {
+                this.RemoveItemByIndex<T>(listRef, index);
+                counter++;
+            }
+
+            return counter;
+        }
+
+        /// <summary>
+        /// Static; returns the tags in list order, with duplicates included.
+        /// </summary>
+        public static List<string> GetListOfTags<T>(object listRef)
+        {
+            List<string> list = new List<string>();
+            List<T> aList = (List<T>)listRef;
+            foreach (T item in aList)
+            {
+                list.Add(((IUniqueKey)item).getTag());
+            }
+            return list;
+        }
+
+    }
+}

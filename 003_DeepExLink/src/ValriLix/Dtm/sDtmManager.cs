@@ -1,0 +1,9 @@
+namespace ValriLix.Dtm
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class sDtmManager
+    {
+    }
+}
