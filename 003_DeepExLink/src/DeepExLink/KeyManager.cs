@@ -4,7 +4,6 @@
  * count of 1.
  */
 using System;
-using Utilities;
 
 namespace DeepExLink
 {
@@ -43,20 +42,20 @@ namespace DeepExLink
 
         private string getNextAutoTag()
         {
-            string tag = global::Utilities.Tags.getTagForIndex(KeyPrefix, autoCounter, SufixCounterDigits);
+            string tag = Utilities.Tags.getTagForIndex(KeyPrefix, autoCounter, SufixCounterDigits);
             this.autoCounter++;
             return tag;
         }
 
         public string getNameForIndex(int index)
         {
-            var name = global::Utilities.Tags.getTagForIndex(this.NamePrefix, index, 1);
+            var name = Utilities.Tags.getTagForIndex(this.NamePrefix, index, 1);
             return name;
         }
 
         public String getTagForIndex(int index)
         {
-            var key = global::Utilities.Tags.getTagForIndex(this.KeyPrefix, index, this.SufixCounterDigits);
+            var key = Utilities.Tags.getTagForIndex(this.KeyPrefix, index, this.SufixCounterDigits);
             return key;
         }
     }

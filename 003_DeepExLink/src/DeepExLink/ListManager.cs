@@ -1,9 +1,9 @@
 /*
- * Wraps a List<T> passed as object with tag-based add, insert, lookup and removal for items that
+ * Wraps a List<T> with tag-based add, insert, lookup and removal for items that
  * implement IUniqueKey, and throws DuplicateDefinitionException when a tag is reused. An optional
  * dictionary mode keeps a tag-to-item cache beside the list. Once useDictionary is true, tag
  * lookups read only the cache, so the list and the cache must be changed together through these
- * methods. Every method casts listRef to List<T>, so T must match the list's real element type.
+ * methods. The list's element type gives T, so calls need no type arguments.
  */
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace DeepExLink
         /// Turns dictionary mode on and fills the cache from the current list; two items with the
         /// same tag make Dictionary.Add throw ArgumentException.
         /// </summary>
-        public void InitializeDictionary<T>(object listRef)
+        public void InitializeDictionary<T>(List<T> listRef)
         {
             useDictionary = true;
             dictionary = new Dictionary<string, Object>();
@@ -38,7 +38,7 @@ namespace DeepExLink
         /// Empties the list and, in dictionary mode, the cache; a missing cache is built from the
         /// now empty list.
         /// </summary>
-        public void Reset<T>(object listRef)
+        public void Reset<T>(List<T> listRef)
         {
             List<T> theList = (List<T>)listRef;
             theList.Clear();
@@ -60,7 +60,7 @@ namespace DeepExLink
         /// Empties only the cache and keeps the list's items; a missing cache is built from the
         /// list instead.
         /// </summary>
-        public void ResetCache<T>(object listRef)
+        public void ResetCache<T>(List<T> listRef)
         {
             List<T> theList = (List<T>)listRef;
             if (useDictionary)
@@ -80,7 +80,7 @@ namespace DeepExLink
         /// <summary>
         /// Shallow copy: the new list holds the same item references.
         /// </summary>
-        public static List<T> CloneList<T>(object listRef)
+        public static List<T> CloneList<T>(List<T> listRef)
         {
             List<T> aList = (List<T>)listRef;
             List<T> resultList = new List<T>();
@@ -96,7 +96,7 @@ namespace DeepExLink
         /// Returns false for a null list or item, throws DuplicateDefinitionException for an
         /// existing tag, and otherwise appends the item and adds it to the cache.
         /// </summary>
-        public bool AddItem<T>(object listRef, IUniqueKey newItem)
+        public bool AddItem<T>(List<T> listRef, IUniqueKey newItem)
         {
             List<T> aList = (List<T>)listRef;
             if (listRef != null)
@@ -125,7 +125,7 @@ namespace DeepExLink
         /// Accepts only positions of existing items, 0 to Count - 1; with 3 items, position 3
         /// returns false, and an empty list always returns false.
         /// </summary>
-        public bool InsertItem<T>(object listRef, IUniqueKey newItem, int position)
+        public bool InsertItem<T>(List<T> listRef, IUniqueKey newItem, int position)
         {
             List<T> aList = (List<T>)listRef;
             if (newItem == null) return false; //Null exception
@@ -164,7 +164,7 @@ namespace DeepExLink
         /// In dictionary mode the answer comes from the cache alone. Otherwise the list is scanned
         /// in order, and the first exact, case-sensitive tag match wins.
         /// </summary>
-        public IUniqueKey GetItemByTag<T>(object listRef, string tag)
+        public IUniqueKey GetItemByTag<T>(List<T> listRef, string tag)
         {
             if (useDictionary)
             {
@@ -189,7 +189,7 @@ namespace DeepExLink
         /// <summary>
         /// Returns null for any index below 0 or past the last item.
         /// </summary>
-        public IUniqueKey GetItemByIndex<T>(object listRef, int index)
+        public IUniqueKey GetItemByIndex<T>(List<T> listRef, int index)
         {
             List<T> aList = (List<T>)listRef;
             if (index < 0 ||
@@ -206,7 +206,7 @@ namespace DeepExLink
         /// <summary>
         /// Static, and always scans the list; returns -1 when the list is null or no tag matches.
         /// </summary>
-        public static int GetTagIndex<T>(object listRef, string tag)
+        public static int GetTagIndex<T>(List<T> listRef, string tag)
         {
             int result = -1;
             List<T> aList = (List<T>)listRef;
@@ -228,7 +228,7 @@ namespace DeepExLink
         /// Removes the cache entry first, then List.Remove deletes the first item equal to the one
         /// found.
         /// </summary>
-        public bool RemoveItemByTag<T>(object listRef, string tag)
+        public bool RemoveItemByTag<T>(List<T> listRef, string tag)
         {
             List<T> aList = (List<T>)listRef;
             if (aList != null)
@@ -247,7 +247,7 @@ namespace DeepExLink
             return false;
         }
 
-        public bool RemoveItemByIndex<T>(object listRef, int index)
+        public bool RemoveItemByIndex<T>(List<T> listRef, int index)
         {
             List<T> aList = (List<T>)listRef;
             if (aList != null)
@@ -273,7 +273,7 @@ namespace DeepExLink
         /// removed. With tags A, B, C and TagList [B], it removes B and returns 1 when
         /// KeepOnlyItemsInList is false; when it is true, it removes C then A and returns 2.
         /// </summary>
-        public int RemoveItemsByList<T>(object listRef, List<string> TagList, bool KeepOnlyItemsInList)
+        public int RemoveItemsByList<T>(List<T> listRef, List<string> TagList, bool KeepOnlyItemsInList)
         {
             int counter = 0;
             List<T> aList = (List<T>)listRef;
@@ -315,7 +315,7 @@ namespace DeepExLink
         /// <summary>
         /// Static; returns the tags in list order, with duplicates included.
         /// </summary>
-        public static List<string> GetListOfTags<T>(object listRef)
+        public static List<string> GetListOfTags<T>(List<T> listRef)
         {
             List<string> list = new List<string>();
             List<T> aList = (List<T>)listRef;

@@ -5,12 +5,8 @@ using System.Linq;
 
 using DeepExLink;
 using ValriLix.Dtm;
-using ValriLix.Views3D.Common;
 using static DeepExLink.WallPerimeterDx;
 using ValriLix;
-using ValriLix.Elements;
-using ValriLix.Views3D.Components;
-using static DeepExLink.BackgroundObjectDx;
 using static DeepExLink.WaleSegmentDx;
 using ValriLix.Entities;
 

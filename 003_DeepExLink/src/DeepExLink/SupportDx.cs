@@ -2,8 +2,6 @@ using System;
 using System.Runtime.Remoting.Messaging;
 using System.Xml.Serialization;
 using ValriLix;
-using ValriLix.Shapes;
-using ValriLix.Views3D.Components;
 
 namespace DeepExLink
 {
@@ -105,7 +103,7 @@ namespace DeepExLink
                 , Transform.Position.y };
 
             double[] endPoint =
-                    sMath.CoGo.ThemeliodesA(
+                    ValriLix.sMath.CoGo.ThemeliodesA(
                     initPos
                     , Util.DegToRad(Transform.Rotation.x)
                     , Dimension.x);

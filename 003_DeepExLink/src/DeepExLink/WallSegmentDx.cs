@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ValriLix;
 using ValriLix.sMath;
-using GST;
 
 namespace DeepExLink
 {

@@ -1,4 +1,3 @@
-using GST;
 
 namespace DeepExLink
 {
