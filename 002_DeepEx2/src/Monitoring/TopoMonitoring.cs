@@ -2,7 +2,7 @@ using DeepEx2.TimeEvents;
 using DeepExLink;
 using ValriLix;
 using ValriLix.Entities;
-using ValriLix.FileIO;
+using static ValriLix.FileIO;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,6 @@
 using ValriLix;
 using ValriLix.Entities;
-using ValriLix.FileIO;
+using static ValriLix.FileIO;
 using System.Collections.Generic;
 
 namespace DeepEx2.Monitoring
