@@ -308,12 +308,12 @@ namespace correlationControl
 		#endregion Constructor
 
 		/// <summary>
-		/// Returns the selected item's own array, or null when nothing is selected, for example
-		/// before any selectable curve is added or after clearCurves.
+		/// Returns the selected curve's own array, or null when no curve is selected, for example
+		/// before any selectable curve is added, after clearCurves or while a bar is selected.
 		/// </summary>
 		public double[] selectedCurveXValues()
 		{
-			if (cmbCurves.SelectedItem!=null)
+			if (cmbCurves.SelectedItem is GraphCurve)
 			{
 				GraphCurve g = (GraphCurve) cmbCurves.SelectedItem;
 				return g.xValues;
@@ -324,7 +324,7 @@ namespace correlationControl
 
 		public double[] selectedCurveYValues()
 		{
-			if (cmbCurves.SelectedItem!=null)
+			if (cmbCurves.SelectedItem is GraphCurve)
 			{
 				GraphCurve g = (GraphCurve) cmbCurves.SelectedItem;
 				return g.yValues;
@@ -345,7 +345,7 @@ namespace correlationControl
 			double x1, y1, x3, y3 ;
 			int index = -1;
 			CurveItem found_curve;
-			if (cmbCurves.SelectedItem != null)
+			if (cmbCurves.SelectedItem is GraphCurve)
 			{
 				// The search is limited to the selected curve's LineItem; index stays -1 when
 				// ZedGraph finds no point.
@@ -635,7 +635,7 @@ namespace correlationControl
 				// The combo box is rebuilt from graphCurves and reset to its first item, so each
 				// new selectable curve moves the selection back to the first one.
 				cmbCurves.Items.Clear();
-				foreach (GraphCurve g in graphCurves)
+				foreach (object g in graphCurves)
 				{
 					cmbCurves.Items.Add(g);
 				}
@@ -702,6 +702,16 @@ namespace correlationControl
 
 		public void clearBars()
 		{
+			// Bars leave graphCurves, the combo box and the pane; curves stay.
+			for (int i = graphCurves.Count - 1; i >= 0; i--)
+				if (graphCurves[i] is GraphBar)
+				{
+					cmbCurves.Items.Remove(graphCurves[i]);
+					graphCurves.RemoveAt(i);
+				}
+			graph.GraphPane.CurveList.RemoveAll(c => c is BarItem);
+			graph.GraphPane.AxisChange();
+			graph.Invalidate();
 		}
 		/// <summary>
 		/// show curve
@@ -711,12 +721,12 @@ namespace correlationControl
 		/// <returns></returns>
 		public bool showCurve(String name, bool visible)
 		{
-			// Uses the first case-sensitive name match. It returns false when no name matches or
+			// Uses the first case-sensitive match of a curve or bar name. It returns false when no name matches or
 			// the position is beyond CurveList. Example: "B" at position 1, with three items in
 			// CurveList, sets CurveList[1].
 			int cur = -1;
-			foreach (GraphCurve c in graphCurves)
-				if (c.CurveName.Equals(name))
+			foreach (object c in graphCurves)
+				if (c.ToString().Equals(name))
 				{
 					cur = graphCurves.IndexOf(c);
 					break;
@@ -740,8 +750,8 @@ namespace correlationControl
 			// Same lookup as showCurve; false also means "not found", so a missing name cannot be
 			// told apart from a hidden curve.
 			int cur = -1;
-			foreach (GraphCurve c in graphCurves)
-				if (c.CurveName.Equals(name))
+			foreach (object c in graphCurves)
+				if (c.ToString().Equals(name))
 				{
 					cur = graphCurves.IndexOf(c);
 					break;
@@ -980,7 +990,7 @@ namespace correlationControl
 		{
 			try
 			{
-				if ((cmbCurves.SelectedItem!=null) 	//a curve is selected
+				if ((cmbCurves.SelectedItem is GraphCurve) 	//a curve is selected
 					&& ((e.KeyCode == Keys.Return ) 	// the enter key is pressed...
 					|| (e.KeyCode == Keys.Return)))
 				{					
