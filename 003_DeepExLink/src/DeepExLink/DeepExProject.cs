@@ -58,9 +58,17 @@ namespace DeepExLink
 			DeepExLink.ComponentCollectionDx.dbRef = GlobalProjectDB;
 		}
 
+		/// <summary>
+		/// Audits every wall segment of every wall perimeter of every model with AuditItems and
+		/// returns the total number of items fixed.
+		/// </summary>
 		public int AuditAndFix()
 		{
 			int count = 0;
+			foreach (var model in SiteModelList)
+				foreach (var perimeter in model.WallPerimeterList)
+					foreach (var segment in perimeter.WallSegments)
+						count += segment.AuditItems();
 			return count;
 		}
 

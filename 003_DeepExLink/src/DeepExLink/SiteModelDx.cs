@@ -362,11 +362,15 @@ namespace DeepExLink
 
         }
 
+        /// <summary>
+        /// Sets every wale's end angle from the wale connected after it.
+        /// </summary>
         public void UpdateWalePerimeterAngles()
         {
-          
-
-
+            foreach (var w in WalesList)
+            {
+                UpdateWaleConnections(w);
+            }
         }
 
         /// <summary>
