@@ -42,18 +42,20 @@ namespace ValriLix
         }
 
         /// <summary>
-        /// Keys of the points inside the box from min - range to max + range; z is tested only
-        /// with use3D.
+        /// Keys of the points inside the box spanned by the two corners, widened by range; z is
+        /// tested only with use3D.
         /// </summary>
         public List<int> findPointsInRange(sVector3 min, sVector3 max, bool use3D, double range)
         {
             if (sortedKeys == null) GenerateSortedLists();
+            var low = new sVector3(Math.Min(min.x, max.x) - range, Math.Min(min.y, max.y) - range, Math.Min(min.z, max.z) - range);
+            var high = new sVector3(Math.Max(min.x, max.x) + range, Math.Max(min.y, max.y) + range, Math.Max(min.z, max.z) + range);
             var result = new List<int>();
-            for (int i = LowerBound(min.x - range); i < sortedX.Count && sortedX[i] <= max.x + range; i++)
+            for (int i = LowerBound(low.x); i < sortedX.Count && sortedX[i] <= high.x; i++)
             {
                 sVector3 p = provider.GetPointByIndex(sortedKeys[i]);
-                if (p.y < min.y - range || p.y > max.y + range) continue;
-                if (use3D && (p.z < min.z - range || p.z > max.z + range)) continue;
+                if (p.y < low.y || p.y > high.y) continue;
+                if (use3D && (p.z < low.z || p.z > high.z)) continue;
                 result.Add(sortedKeys[i]);
             }
             return result;

@@ -62,15 +62,13 @@ namespace ValriLix.Dtm
                 vertexBelongsToTrig[i] = new List<int>();
             }
 
-            for (int i = 0; i < triangleList.Count; i++)
+            foreach (sDtmTriangleL tr in triangleDictionary.Values)
             {
-                sDtmTriangleL tr = triangleList[i];
                 for (int j = 0; j < 3; j++)
                 {
-                    // The stored value is the position in triangleList, which is later looked up
-                    // as a key in triangleDictionary; the two only agree while triangle ids equal
-                    // list positions, as Triangulate sets them.
-                    vertexBelongsToTrig[tr.vertexIndex(j)].Add(i);
+                    // The stored value is the triangle id, the key in triangleDictionary, which
+                    // the splits keep up to date.
+                    vertexBelongsToTrig[tr.vertexIndex(j)].Add(tr.id);
                 }
             }
         }
@@ -96,6 +94,8 @@ namespace ValriLix.Dtm
                 result.Add(vertexList[i].id);
                 vertexList[i].id = i;
             }
+            // The points are keyed anew by their new ids.
+            VertexListManager.InitializeExternalDictionary(vertexList, terrainPoints);
             return result;
         }
 
@@ -748,8 +748,8 @@ namespace ValriLix.Dtm
         {
             var verticeP1 = terrainPoints[p1];
             var verticeP2 = terrainPoints[p2];
-            // The search range is 0.0001, so only points almost at p1 are found.
-            var precedingPoints = SortedPoints.findPointsInRange(verticeP1, verticeP1, false, 0.0001);
+            // The search box spans p1 to p2, widened by 0.0001.
+            var precedingPoints = SortedPoints.findPointsInRange(verticeP1, verticeP2, false, 0.0001);
             var checkLine = new sLine(verticeP1, verticeP2);
 
             //calculate the individual distances
@@ -768,8 +768,8 @@ namespace ValriLix.Dtm
                     }
                 }
             }
-            //sort the list but inverting the properties p1 and p2, so the closer is inserted at the end used to define final result
-            checkTuple.Sort((x, y) => Comparer<double>.Default.Compare(y.Item2, x.Item2));
+            //sort the list by distance from p1, so the chain below runs from p1 to p2
+            checkTuple.Sort((x, y) => Comparer<double>.Default.Compare(x.Item2, y.Item2));
 
             var resultT = new List<sDtmEdge>();
             if (checkTuple.Count > 0)
