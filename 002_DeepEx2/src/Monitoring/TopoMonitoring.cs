@@ -158,7 +158,7 @@ namespace DeepEx2.Monitoring
         public static DateTime ConvertStringToDate(string TimeStamp, CultureInfo cultureInfo)
         {
             
-            if (DateTime.TryParse(TimeStamp,out DateTime result))
+            if (DateTime.TryParse(TimeStamp, cultureInfo, DateTimeStyles.None, out DateTime result))
             {
                 return result;
             }
