@@ -191,7 +191,16 @@ namespace ScientificComputing.Tests.Correlation
 				host.Picker.addCurve(Squares("A"));
 				int pages = 0;
 				host.Field<PrintDocument>("document").PrintPage += (s, e) => pages++;
-				host.ClickAnswering("preview", f => f is PrintPreviewDialog, dialog => dialog.Close());
+				host.ClickAnswering("preview", f => f is PrintPreviewDialog, dialog =>
+				{
+					// The preview renders its page once the dialog has painted.
+					for (int i = 0; i < 100 && pages == 0; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(50);
+					}
+					dialog.Close();
+				});
 				Assert.Equal(1, pages);
 
 				host.ClickAnswering("setup", "Page Setup", dialog => PickerHost.PressButton(dialog, "OK"));
