@@ -721,9 +721,9 @@ namespace correlationControl
 		/// <returns></returns>
 		public bool showCurve(String name, bool visible)
 		{
-			// Uses the first case-sensitive match of a curve or bar name. It returns false when no name matches or
-			// the position is beyond CurveList. Example: "B" at position 1, with three items in
-			// CurveList, sets CurveList[1].
+			// Uses the first case-sensitive match of a curve or bar name. It returns false when no
+			// name matches or the position is beyond CurveList. Example: "B" at position 1, with
+			// three items in CurveList, sets CurveList[1].
 			int cur = -1;
 			foreach (object c in graphCurves)
 				if (c.ToString().Equals(name))
