@@ -46,6 +46,20 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
             Assert.Equal(16, lite.triangleList.Sum(t => Area(t, lite.vertexList)), 9);
             Assert.Equal(56, dtm.GetEdgesList().Count);
 
+            // A point just below the bottom border makes flat slivers along it.
+            var slivered = new sDtm();
+            for (int j = 0; j < 5; j++)
+                for (int i = 0; i < 5; i++)
+                    slivered.AddPoint("P", i, j, 0);
+            slivered.AddPoint("low", 2, -0.02, 0);
+            slivered.Triangulate();
+            int all = slivered.generateDTMlite().triangleList.Count;
+            // The two slivers on the border go; their well shaped neighbours stay.
+            Assert.Equal(2, slivered.DisableBadTriangles());
+            sDtmLite kept = slivered.generateDTMlite();
+            Assert.Equal(all - 2, kept.triangleList.Count);
+            Assert.All(kept.triangleList, t => Assert.False(t.CheckBadShape(slivered.TriangleSideRatioMax, kept.vertexList)));
+
             var imported = new sDtm();
             imported.importFromTopoPoints(sExternalTriangulators.GenerateOrthogonalGrid(0, 0, 3, 3, 2, 2));
             imported.Triangulate();
