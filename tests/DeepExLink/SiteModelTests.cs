@@ -41,7 +41,9 @@ namespace ScientificComputing.Tests.DeepExLink
             Assert.True(model.RemoveFootingByTag("F1"));
             Assert.Equal(0, model.GetFootingIndexByTag("F2"));
             model.AddBuilding(new BuildingDx { Tag = "B1" });
-            Assert.Equal(0, model.GetBuildingIndexByTag("B1"));
+            model.AddBuilding(new BuildingDx { Tag = "WP1" });
+            Assert.Throws<DeepExProject.DuplicateDefinitionException>(() => model.AddBuilding(new BuildingDx { Tag = "B1" }));
+            Assert.Equal(1, model.GetBuildingIndexByTag("WP1"));
             model.AddBoring(new BoringDx { Tag = "BH1" });
             model.AddSoil(new SoilTypeDx { Tag = "CLAY" });
             model.AddResultsGraph(new GraphDx { Tag = "G1" });

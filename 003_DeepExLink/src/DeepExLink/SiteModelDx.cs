@@ -626,9 +626,7 @@ namespace DeepExLink
 
         public void AddBuilding(BuildingDx wp)
         {
-            // The duplicate check looks in WallPerimeterList, not BuildingsList, so it is the
-            // perimeter tags that block a building here.
-            if (GetWallPerimeter(wp.Tag) == null)
+            if (GetBuildingIndexByTag(wp.Tag) < 0)
             {
                 BuildingsList.Add(wp);
 
