@@ -824,7 +824,7 @@ namespace correlationControl
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					if (dlg.FileName.Length > 4)
-						image.Save(dlg.FileName);
+						image.Save(dlg.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 				}
 			}
 			catch (Exception)

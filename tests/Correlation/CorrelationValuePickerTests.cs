@@ -124,7 +124,7 @@ namespace ScientificComputing.Tests.Correlation
 					PickerHost.All(dialog).OfType<ComboBox>().First(c => c.Text == "").Text = file;
 					PickerHost.PressButton(dialog, "Save");
 				});
-				Assert.True(File.Exists(file));
+				Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 2));
 				using (var saved = new Bitmap(file))
 				{
 					Size expected = host.Picker.getDiagramImage().Size;
