@@ -36,8 +36,8 @@ namespace correlationControl
 		public static Bitmap logo = null;
 
 		/// <summary>
-		/// The picked point is passed as the third argument; the shown code raises this event only
-		/// from graph_MouseMove.
+		/// The picked point is passed as the third argument; graph_MouseMove and valueY_KeyUp raise
+		/// this event.
 		/// </summary>
 		public delegate void OnSelectPointHandler(object sender, EventArgs e, PointD p);
 		public event OnSelectPointHandler OnSelectPoint;
@@ -50,9 +50,8 @@ namespace correlationControl
 		double selY = 0;
 
 		/// <summary>
-		/// Selectable curves and bars in the order they were added. showCurve and isCurveVisible
-		/// use a position in this list as the position in the pane's CurveList, so the two line up
-		/// only while every item is added as selectable.
+		/// Selectable curves and bars in the order they were added; the curve selector is built
+		/// from this list.
 		/// </summary>
 		ArrayList graphCurves = new ArrayList();
 		/// <summary>
@@ -620,7 +619,7 @@ namespace correlationControl
 			if (selectable)
 				graphCurves.Add(curve);
 			// The curve is added without a symbol. The symbol type then comes from curve.Symbol
-			// and its size is always 5, and ShowMarker is set only when that symbol is not None.
+			// and its size from SymbolSize, and ShowMarker is set only when that symbol is not None.
 			LineItem temp = graph.GraphPane.AddCurve(curve.CurveName, curve.Values, curve.CurveColor,SymbolType.None);
 			curve.myCurve = temp;
 			curve.myCurve.Line.Width = curve.Width;
@@ -628,7 +627,7 @@ namespace correlationControl
 			if (!(curve.Symbol == SymbolType.None))
 				curve.ShowMarker = true;
 			curve.myCurve.Symbol.Type = curve.Symbol;
-			curve.myCurve.Symbol.Size = 5;
+			curve.myCurve.Symbol.Size = symbolSize;
 
 			if (selectable)
 			{
@@ -721,21 +720,13 @@ namespace correlationControl
 		/// <returns></returns>
 		public bool showCurve(String name, bool visible)
 		{
-			// Uses the first case-sensitive match of a curve or bar name. It returns false when no
-			// name matches or the position is beyond CurveList. Example: "B" at position 1, with
-			// three items in CurveList, sets CurveList[1].
-			int cur = -1;
-			foreach (object c in graphCurves)
-				if (c.ToString().Equals(name))
-				{
-					cur = graphCurves.IndexOf(c);
-					break;
-				}
-			
-			if ((cur<0) || (cur>=graph.GraphPane.CurveList.Count))
+			// Uses the first case-sensitive match of a curve or bar name in the pane's CurveList,
+			// selectable or not. It returns false when no item has that name.
+			CurveItem cur = findCurveItem(name);
+			if (cur == null)
 				return false;
 
-			graph.GraphPane.CurveList[cur].IsVisible = visible;
+			cur.IsVisible = visible;
 			graph.Invalidate();
 			return true;
 		}
@@ -749,16 +740,21 @@ namespace correlationControl
 		{
 			// Same lookup as showCurve; false also means "not found", so a missing name cannot be
 			// told apart from a hidden curve.
-			int cur = -1;
-			foreach (object c in graphCurves)
-				if (c.ToString().Equals(name))
-				{
-					cur = graphCurves.IndexOf(c);
-					break;
-				}
-			if ((cur<0) || (cur>=graph.GraphPane.CurveList.Count))
+			CurveItem cur = findCurveItem(name);
+			if (cur == null)
 				return false;
-			return graph.GraphPane.CurveList[cur].IsVisible;
+			return cur.IsVisible;
+		}
+
+		/// <summary>
+		/// First curve or bar in the pane's CurveList whose label is name, or null.
+		/// </summary>
+		private CurveItem findCurveItem(String name)
+		{
+			foreach (CurveItem c in graph.GraphPane.CurveList)
+				if (c.Label.Text.Equals(name))
+					return c;
+			return null;
 		}
 
 
@@ -1054,9 +1050,11 @@ namespace correlationControl
 					valueX.Text = xToSearch.ToString("f2");
 					valueY.Text = toSearch.ToString("f2");
 
-					// The picked point is stored, but OnSelectPoint is not raised on this path.
 					selX = xToSearch;
 					selY = toSearch;
+
+					if (OnSelectPoint!=null)
+						OnSelectPoint(this,new EventArgs(),new PointD(selX,selY));
 
 				}
 			}

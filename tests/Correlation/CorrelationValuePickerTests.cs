@@ -103,10 +103,13 @@ namespace ScientificComputing.Tests.Correlation
 			{
 				var p = host.Picker;
 				p.addCurve(Squares("A"));
+				var picked = new List<PointD>();
+				p.OnSelectPoint += (s, e, pt) => picked.Add(pt);
 				// 6.5 lies 2.5 from both 4 and 9: the first one wins.
 				host.EnterY("6.5");
 				Assert.Equal(1, p.SelectedXValue);
 				Assert.Equal(4, p.SelectedYValue);
+				Assert.Equal(new[] { 1.0, 4.0 }, new[] { picked.Single().X, picked.Single().Y });
 				Assert.Equal("4.00", host.Field<TextBox>("valueY").Text);
 				Assert.Equal(2, host.Pane.GraphObjList.OfType<LineObj>().Count());
 			}
@@ -310,6 +313,36 @@ namespace ScientificComputing.Tests.Correlation
 				host.EnterY("4");
 				Assert.Equal(0, p.SelectedXValue);
 				Assert.Null(p.selectedCurveXValues());
+			}
+		}
+
+		[Fact]
+		public void ShowCurveFindsANonSelectableCurveAndALaterBarByName()
+		{
+			using (var host = new PickerHost())
+			{
+				var p = host.Picker;
+				p.addCurve(Squares("Measured"));
+				p.addCurve(Squares("Predicted"));
+				p.addCurve(Squares("Limit"), false);
+				p.addBar(new GraphBar("Readings", Color.Gray, new double[] { 2, 5 }));
+				Assert.True(p.showCurve("Readings", false));
+				Assert.True(host.Pane.CurveList[2].IsVisible);
+				Assert.False(host.Pane.CurveList[3].IsVisible);
+				Assert.False(p.isCurveVisible("Readings"));
+				Assert.True(p.showCurve("Limit", false));
+				Assert.False(p.isCurveVisible("Limit"));
+			}
+		}
+
+		[Fact]
+		public void SymbolSizeReachesTheNextCurve()
+		{
+			using (var host = new PickerHost())
+			{
+				host.Picker.SymbolSize = 9;
+				host.Picker.addCurve(Squares("A"));
+				Assert.Equal(9, ((LineItem)host.Pane.CurveList[0]).Symbol.Size);
 			}
 		}
 
