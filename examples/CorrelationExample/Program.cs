@@ -1,6 +1,6 @@
 /*
  * Example: a form hosting the chart control with two curves and one bar; every point picked on the
- * selected curve is written to the console.
+ * selected curve, with the mouse or with Enter in the Y box, is written to the console.
  */
 using System;
 using System.Drawing;
