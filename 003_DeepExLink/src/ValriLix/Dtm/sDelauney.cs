@@ -81,13 +81,13 @@ namespace ValriLix.Dtm
             xmin = terrainPoints[0].x;
             // Despite the names, ymax tracks the minimum y and ymin the maximum y throughout this
             // method.
-            ymax = terrainPoints[1].y;
+            ymax = terrainPoints[0].y;
 
             xmax = xmin;
             ymin = ymax;
 
-            // Find the extreme X and Y values of the terrain points
-            for (int i = 1; i < terrainPoints.Length - 1; i++)
+            // Find the extreme X and Y values of the real terrain points
+            for (int i = 1; i <= vertexCount; i++)
             {
                 if (terrainPoints[i].x < xmin)
                     xmin = terrainPoints[i].x;
