@@ -468,7 +468,8 @@ namespace ValriLix.Dtm
             return retinxlist;
         }
         /// <summary>
-        /// Polygon centroid by the shoelace formula. A zero-area triangle returns v0's XY.
+        /// Polygon centroid by the shoelace formula, with the sums taken about v0 so that survey
+        /// coordinates keep their digits. A zero-area triangle returns v0's XY.
         /// </summary>
         public sDtmVertexL GetCentroid2D(Dictionary<int, sDtmVertexL> VertexListRef)
         {
@@ -477,14 +478,16 @@ namespace ValriLix.Dtm
             double cy = 0;
             double a;
             int p;
+            double ox = VertexListRef[v0].x;
+            double oy = VertexListRef[v0].y;
             for (p = 0; p < 3; p++)
             {
                 sDtmVertexL start = VertexListRef[vertexIndex(p)];
                 sDtmVertexL end = VertexListRef[vertexIndex(p + 1)];
-                double x1 = start.x;
-                double y1 = start.y;
-                double x2 = end.x;
-                double y2 = end.y;
+                double x1 = start.x - ox;
+                double y1 = start.y - oy;
+                double x2 = end.x - ox;
+                double y2 = end.y - oy;
 
                 area += x1 * y2 - x2 * y1;
                 cx += (x1 + x2) * (x1 * y2 - x2 * y1);
@@ -492,8 +495,8 @@ namespace ValriLix.Dtm
             }
              a = area/2;
             if (a == 0) { return new sDtmVertexL { x = VertexListRef[v0].x, y = VertexListRef[v0].y };  }
-            cx = (1 / (6 * a) * cx);
-            cy = (1 / (6 * a) * cy);
+            cx = (1 / (6 * a) * cx) + ox;
+            cy = (1 / (6 * a) * cy) + oy;
             return new sDtmVertexL { x = cx, y = cy };
         }
 
@@ -504,14 +507,16 @@ namespace ValriLix.Dtm
             double cy = 0;
             double a;
             int p;
+            double ox = VertexListRef[v0].x;
+            double oy = VertexListRef[v0].y;
             for (p = 0; p < 3; p++)
             {
                 sDtmVertexL start = VertexListRef[vertexIndex(p)];
                 sDtmVertexL end = VertexListRef[vertexIndex(p + 1)];
-                double x1 = start.x;
-                double y1 = start.y;
-                double x2 = end.x;
-                double y2 = end.y;
+                double x1 = start.x - ox;
+                double y1 = start.y - oy;
+                double x2 = end.x - ox;
+                double y2 = end.y - oy;
 
                 area += x1 * y2 - x2 * y1;
                 cx += (x1 + x2) * (x1 * y2 - x2 * y1);
@@ -519,8 +524,8 @@ namespace ValriLix.Dtm
             }
             a = area / 2;
             if (a == 0) { return new sDtmVertexL { x = VertexListRef[v0].x, y = VertexListRef[v0].y }; }
-            cx = (1 / (6 * a) * cx);
-            cy = (1 / (6 * a) * cy);
+            cx = (1 / (6 * a) * cx) + ox;
+            cy = (1 / (6 * a) * cy) + oy;
             return new sDtmVertexL { x = cx, y = cy };
         }
         /// <summary>
