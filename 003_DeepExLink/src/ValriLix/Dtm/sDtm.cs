@@ -138,8 +138,9 @@ namespace ValriLix.Dtm
             }
 
             // Rebuilds edges from scratch so border detection in DisableBadTriangles sees the new
-            // mesh.
+            // mesh, and lets the next query build the searches anew.
             PopulateEdgeDictionary();
+            SearchesInitialized = false;
         }
 
         /// <summary>
@@ -150,7 +151,7 @@ namespace ValriLix.Dtm
         public int DisableBadTriangles()
         {
             int result = 0;
-            foreach (var tri in triangleList)
+            foreach (var tri in triangleDictionary.Values)
             {
                 if (tri.isActive)
                 {
@@ -326,8 +327,8 @@ namespace ValriLix.Dtm
 
         public List<sDtmTriangleL> FindTriangleContainingPointInRange(sDtmVertexL p, bool includingEdges, double range)
         {
-            // The index is built lazily once; later edits must call CreateVertexToTriangleIndex
-            // themselves, as SplitByLine does.
+            // The index is built lazily, again after each Triangulate; the splits call
+            // CreateVertexToTriangleIndex themselves.
             if (!SearchesInitialized)
             {
                 InitializeSearches();
