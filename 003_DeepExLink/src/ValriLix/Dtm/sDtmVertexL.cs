@@ -36,7 +36,7 @@ namespace ValriLix.Dtm
                     // Points already removed are never used to remove others.
                     if (isdeleted[j0] == false)
                     {
-                        if (inputlist[j0].CheckCoincidence(inputlist[j], false, 1e-2) == true)
+                        if (inputlist[j0].CheckCoincidence(inputlist[j], check3Dcoincidence, delta) == true)
                         {
                             isdeleted[j] = true;
                         }
