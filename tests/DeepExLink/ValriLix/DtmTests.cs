@@ -94,6 +94,47 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
         }
 
         [Fact]
+        public void AFarFirstPointJoinsTheMesh()
+        {
+            var dtm = new sDtm();
+            dtm.AddPoint("far", 50, 300, 0);
+            for (int j = 0; j < 3; j++)
+                for (int i = 0; i < 3; i++)
+                    dtm.AddPoint("P", 50 * i, 50 * j, 0);
+            dtm.Triangulate();
+            sDtmLite lite = dtm.generateDTMlite();
+            Assert.Contains(lite.triangleList, t => t.v0 == 0 || t.v1 == 0 || t.v2 == 0);
+            Assert.Equal(20000, lite.triangleList.Sum(t => Area(t, lite.vertexList)), 6);
+        }
+
+        [Fact]
+        public void CentroidsStayExactAtSurveyCoordinates()
+        {
+            var dtm = new sDtm();
+            dtm.importFromTopoPoints(sExternalTriangulators.GenerateOrthogonalGridWithJitter(350000, 4500000, 8, 8, 10, 10, 6));
+            dtm.Triangulate();
+            foreach (sDtmTriangleL t in dtm.generateDTMlite().triangleList)
+            {
+                sDtmVertexL c = dtm.GetTriangleCentroid(t.id);
+                int[] corners = { t.v0, t.v1, t.v2 };
+                Assert.Equal(corners.Average(i => dtm.GetPoint(i).x), c.x, 6);
+                Assert.Equal(corners.Average(i => dtm.GetPoint(i).y), c.y, 6);
+            }
+        }
+
+        [Fact]
+        public void SearchesFollowANewTriangulation()
+        {
+            sDtm dtm = GridDtm();
+            Assert.Single(dtm.FindTriangleContainingPointInRange(new sDtmVertexL { x = 2.3, y = 1.6 }, true, 2));
+            for (int i = 0; i < 4; i++)
+                dtm.AddPoint("N", i + 0.5, i + 0.3, 0);
+            dtm.Triangulate();
+            foreach (sDtmTriangleL t in dtm.generateDTMlite().triangleList)
+                Assert.Contains(dtm.FindTriangleContainingPointInRange(dtm.GetTriangleCentroid(t.id), true, 2), f => f.id == t.id);
+        }
+
+        [Fact]
         public void QueriesFindTheTriangleAndInterpolateItsPlane()
         {
             sDtm dtm = GridDtm();
@@ -129,6 +170,7 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
             // Both ends and every crossing of a mesh edge become vertices on the surface.
             Assert.True(crossed >= 5);
             Assert.Equal(25 + 2 + crossed, lite.vertexList.Count);
+            Assert.Equal(0, dtm.DisableBadTriangles());
             foreach (sDtmVertexL p in points)
             {
                 Assert.Equal(Plane(p.x, p.y), p.z, 9);
@@ -280,6 +322,9 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
                 new sDtmVertexL { id = 3, x = 1, y = 1.001 },
             };
             Assert.Equal(new[] { 0, 2 }, sDtmVertexL.ClearVertexList(list, 0.01, false).Select(v => v.id));
+            Assert.Equal(new[] { 0 }, sDtmVertexL.ClearVertexList(list, 0.03, false).Select(v => v.id));
+            Assert.Equal(new[] { 0, 1, 2 }, sDtmVertexL.ClearVertexList(list, 0.001, false).Select(v => v.id));
+            Assert.Equal(new[] { 0, 1, 2, 3 }, sDtmVertexL.ClearVertexList(list, 0.01, true).Select(v => v.id));
         }
     }
 }
