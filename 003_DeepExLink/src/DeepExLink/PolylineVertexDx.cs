@@ -6,8 +6,8 @@ namespace DeepExLink
 {
     public class PolylineVertexDx : Vertex
     {
-        private double Curve = 0; //Here coding the bulge
-        private bool isRadius = false;
+        public double Curve = 0; //Here coding the bulge
+        public bool isRadius = false;
 
         /// <summary>
         /// After SetRadius(2), GetBulge returns 0 and GetRadius returns 2; after SetBulge(0.5), the
