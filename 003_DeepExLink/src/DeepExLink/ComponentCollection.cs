@@ -18,7 +18,7 @@ namespace DeepExLink
 		public KeyManager keyManager = new KeyManager();
 		public ListManager listManager = new ListManager();
 
-		private int autoCounter = 0;
+		public int autoCounter = 0;
 
 		// Cache fields
 		private List<ConcreteTypeDx> cachedConcretes;
