@@ -100,8 +100,15 @@ namespace DeepExLink
                 }
             }
 
-            // Always returns null. The soil items collected above are not used.
-            return null;
+            // One soil item whose line holds the left, centre and right soil vertices in that
+            // order, skipping a missing side; null when the section holds no soil item.
+            if (soilLeft == null && soilCenter == null && soilRight == null)
+                return null;
+            SurfaceSectionItemDx soil = new SurfaceSectionItemDx { SurfaceCategory = 0 };
+            foreach (var s in new[] { soilLeft, soilCenter, soilRight })
+                if (s != null)
+                    soil.SurfaceLine.VertexList.AddRange(s.SurfaceLine.VertexList);
+            return soil;
 
         }
     }
