@@ -112,7 +112,12 @@ namespace DeepEx2.Monitoring
                         measurementSets.Add(p.MeasurementSet, set1);
                         Measurements.Add(set1);
                     }
-                    measurementSets[p.MeasurementSet].Points.Add(pt);
+                    // A name the set already holds gets the next free suffix, "P1-1", "P1-2", ...,
+                    // as the file importer names repeats.
+                    List<sTopoPoint> setPoints = measurementSets[p.MeasurementSet].Points;
+                    for (int k = 1; setPoints.Exists(q => q.Name == pt.Name); k++)
+                        pt.Name = p.Name + "-" + k;
+                    setPoints.Add(pt);
 
                 }
 
