@@ -83,6 +83,21 @@ namespace ScientificComputing.Tests.DeepEx2
         }
 
         [Fact]
+        public void ARepeatedNameFromASecondFileGetsTheNextFreeSuffix()
+        {
+            TopoMonitoring monitoring = Imported();
+            monitoring.UpdateFromRaw(new List<sMonitoringPointRaw>
+            {
+                new sMonitoringPointRaw { Name = "P2", MeasurementSet = "INC-2", TimeStamp = "2024-03-20 09:00", x = 1050.04, y = 2000, z = 101 },
+            });
+            TopoMeasurementSet inc2 = Set(monitoring, "INC-2");
+            Assert.Equal(new[] { "P2", "P2-1", "P2-2" }, inc2.Points.Select(p => p.Name));
+            TopoMeasurementSet.sMonitoringPoint last = inc2.GetLastMeasurementBeforeTime(new DateTime(2025, 1, 1));
+            Assert.Equal(new DateTime(2024, 3, 20, 9, 0, 0), last.Time);
+            Assert.Equal(0.04, last.Displacement.x, 9);
+        }
+
+        [Fact]
         public void SetHistoryGivesReadingsAndDisplacements()
         {
             TopoMeasurementSet inc1 = Set(Imported(), "INC-1");

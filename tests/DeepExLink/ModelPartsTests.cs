@@ -64,6 +64,26 @@ namespace ScientificComputing.Tests.DeepExLink
         }
 
         [Fact]
+        public void SurfaceSectionJoinsItsSoilIntoOneSurface()
+        {
+            var section = new SurfaceSectionDx();
+            Assert.Null(section.GetSoilAsSingleSurface());
+            foreach (int side in new[] { 2, 0, 1 })
+            {
+                var item = new SurfaceSectionDx.SurfaceSectionItemDx { Positioning = side };
+                item.SurfaceLine.AddVertex(new Vertex(side, 0, 0));
+                item.SurfaceLine.AddVertex(new Vertex(side + 0.5, 0, 0));
+                section.SectionItems.Add(item);
+            }
+            var background = new SurfaceSectionDx.SurfaceSectionItemDx { SurfaceCategory = 1, Positioning = 1 };
+            background.SurfaceLine.AddVertex(new Vertex(9, 9, 9));
+            section.SectionItems.Add(background);
+            SurfaceSectionDx.SurfaceSectionItemDx soil = section.GetSoilAsSingleSurface();
+            Assert.Equal(0, soil.SurfaceCategory);
+            Assert.Equal(new[] { 0, 0.5, 1, 1.5, 2, 2.5 }, soil.SurfaceLine.VertexList.Select(v => v.x));
+        }
+
+        [Fact]
         public void GraphAxesKeepValuesAndTheirRange()
         {
             var axis = new GraphAxisDx { hasBeforeAfterValues = true };

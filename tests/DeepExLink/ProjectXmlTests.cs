@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DeepExLink;
@@ -16,7 +17,13 @@ namespace ScientificComputing.Tests.DeepExLink
             SiteModelDx model = project.CurrentModel();
             model.Tag = "SITE";
             model.CreateNewStage("S1", "Excavation");
-            model.AddSupport(new SupportDx { Tag = "SUP1", Lfix = 2 });
+            var support = new SupportDx { Tag = "SUP1", Lfix = 2 };
+            support.Components.AddComponent(new BeamTypeDx());
+            model.AddSupport(support);
+            var building = new BuildingDx { Tag = "BLD1" };
+            building.AddPerimeterByVertexList(new List<Vertex> { new Vertex(0, 0, 0), new Vertex(10, 0, 0), new Vertex(10, 5, 0) });
+            building.Perimeters[0].VertexList[1].SetBulge(0.5);
+            model.AddBuilding(building);
             model.AddTopoPointCollection().AddTopoPoint(new sTopoPoint { Name = "P1", x = 1.5, y = 2.5, z = 3.5 });
             project.GlobalProjectDB.AddBeamSection(new BeamSectionDx { Tag = "HEB300", H = 0.3 });
             return project;
@@ -30,6 +37,12 @@ namespace ScientificComputing.Tests.DeepExLink
             Assert.Equal("SITE", model.Tag);
             Assert.Equal(3, model.FindSegmentByTag("SEG1").ItemList.Count);
             Assert.Equal(2, model.SupportsList.Single().Lfix);
+            Assert.Equal(0.5, model.BuildingsList.Single().Perimeters[0].VertexList[1].GetBulge());
+            // The component tag counter comes back too, so the next blank tag is a new one.
+            ComponentCollectionDx components = model.SupportsList.Single().Components;
+            var added = new BeamTypeDx();
+            components.AddComponent(added);
+            Assert.Same(added, components.GetComponentByTag("COMP_001"));
             Assert.Equal(2.5, model.ActivePoints().Points.Single().y);
             Assert.Equal(0.3, loaded.GlobalProjectDB.GetBeamSectionByTag("HEB300").H);
             Assert.Equal(3, loaded.GlobalProjectDB.GetWallSectionByTag("WS3").DimensionNominal.x);
