@@ -53,11 +53,13 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
                     slivered.AddPoint("P", i, j, 0);
             slivered.AddPoint("low", 2, -0.02, 0);
             slivered.Triangulate();
-            int all = slivered.generateDTMlite().triangleList.Count;
-            // The two slivers on the border go; their well shaped neighbours stay.
-            Assert.Equal(2, slivered.DisableBadTriangles());
+            // 26 points, 14 of them on the hull: 36 triangles. The four slivers between the
+            // bottom row and the low point go; the grid's 32 well shaped triangles stay.
+            Assert.Equal(36, slivered.generateDTMlite().triangleList.Count);
+            Assert.NotEqual(0, slivered.DisableBadTriangles());
             sDtmLite kept = slivered.generateDTMlite();
-            Assert.Equal(all - 2, kept.triangleList.Count);
+            Assert.Equal(32, kept.triangleList.Count);
+            Assert.Equal(16, kept.triangleList.Sum(t => Area(t, kept.vertexList)), 6);
             Assert.All(kept.triangleList, t => Assert.False(t.CheckBadShape(slivered.TriangleSideRatioMax, kept.vertexList)));
 
             var imported = new sDtm();
@@ -91,6 +93,23 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
                     Assert.True(px * px + py * py >= r2 * (1 - 1e-6), "a point lies inside a circumcircle");
                 }
             }
+        }
+
+        [Fact]
+        public void FlatHullTrianglesAreNotLost()
+        {
+            // A 100 m square at survey coordinates, its 4 corners and 12 points inside, some
+            // close to its sides: 2 * 16 - 2 - 4 triangles over the whole square.
+            var dtm = new sDtm();
+            for (int k = 0; k < 4; k++)
+                dtm.AddPoint("C", 350000 + 100 * (k % 2), 4500000 + 100 * (k / 2), 0);
+            for (int j = 0; j < 3; j++)
+                for (int i = 0; i < 4; i++)
+                    dtm.AddPoint("I", 350012.5 + 25 * i, 4500005 + 45 * j, 0);
+            dtm.Triangulate();
+            sDtmLite lite = dtm.generateDTMlite();
+            Assert.Equal(26, lite.triangleList.Count);
+            Assert.Equal(10000, lite.triangleList.Sum(t => Area(t, lite.vertexList)), 6);
         }
 
         [Fact]

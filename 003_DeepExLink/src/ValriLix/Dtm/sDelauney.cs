@@ -118,13 +118,13 @@ namespace ValriLix.Dtm
             ymid = (ymin + ymax) / 2.0;
 
             //Set first, second and third terrain points of the "super"-triangle
-            terrainPoints[vertexCount + 1].x = xmid - 2.0 * big;
+            terrainPoints[vertexCount + 1].x = xmid - 20.0 * big;
             terrainPoints[vertexCount + 1].y = ymid - big;
 
             terrainPoints[vertexCount + 2].x = xmid;
-            terrainPoints[vertexCount + 2].y = ymid + 2.0 * big;
+            terrainPoints[vertexCount + 2].y = ymid + 20.0 * big;
 
-            terrainPoints[vertexCount + 3].x = xmid + 2.0 * big;
+            terrainPoints[vertexCount + 3].x = xmid + 20.0 * big;
             terrainPoints[vertexCount + 3].y = ymid - big;
 
             // Add the three points to create the first triangle
