@@ -39,6 +39,10 @@ namespace ScientificComputing.Tests.DeepExLink
             Assert.Equal(1, components.GetBeams().Count);
             components.AddComponent(new BeamTypeDx { Tag = "B2" });
             Assert.Equal(new[] { "COMP_000", "B2" }, components.GetBeams().Select(b => b.Tag));
+            // A blank tag skips a generated tag that an explicit one already took.
+            components.AddComponent(new BeamTypeDx { Tag = "COMP_001" });
+            components.AddComponent(new BeamTypeDx());
+            Assert.Equal(new[] { "COMP_000", "B2", "COMP_001", "COMP_002" }, components.GetBeams().Select(b => b.Tag));
             Assert.Throws<DeepExProject.DuplicateDefinitionException>(() => components.AddComponent(new LaggingTypeDx { Tag = "C1" }));
             Assert.IsType<ConcreteTypeDx>(components.GetComponentByTag("C1"));
 

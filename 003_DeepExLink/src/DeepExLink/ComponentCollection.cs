@@ -110,15 +110,19 @@ namespace DeepExLink
 		}
 
 		/// <summary>
-		/// Null, empty or single-space tags get an auto tag; any other tag must not already exist
-		/// or a DuplicateDefinitionException is thrown and nothing is added.
+		/// Null, empty or single-space tags get the next auto tag that no component holds yet; any
+		/// other tag must not already exist or a DuplicateDefinitionException is thrown and nothing
+		/// is added.
 		/// </summary>
 		public void AddComponent(FlexibleComponentDx newComponent)
 		{
 			// Check for Prazan
 			if (newComponent.Tag == null || newComponent.Tag == "" || newComponent.Tag == " ")
 			{
-				newComponent.Tag = getNextAutoTag();
+				do
+				{
+					newComponent.Tag = getNextAutoTag();
+				} while (GetComponentByTag(newComponent.Tag) != null);
 
 				ComponentList.Add(newComponent);
 			}
