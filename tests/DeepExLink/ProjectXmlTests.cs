@@ -60,6 +60,20 @@ namespace ScientificComputing.Tests.DeepExLink
             }
             File.Delete(file);
             Assert.Null(DeepExProject.ImportFromXML(file));
+
+            // A new project takes over every static database reference, and a file that fails to
+            // parse leaves them on it.
+            var open = new DeepExProject();
+            Assert.Same(open.GlobalProjectDB, ComponentCollectionDx.dbRef);
+            File.WriteAllText(file, "<DeepExProject><SiteModelList><SiteModelDx>");
+            Assert.Null(DeepExProject.ImportFromXML(file));
+            using (var stream = File.OpenRead(file))
+            {
+                Assert.Null(DeepExProject.ImportFromXMLstream(stream));
+            }
+            Assert.Same(open.GlobalProjectDB, DeepExEntity.dbRef);
+            Assert.Same(open.GlobalProjectDB, StageDx.dbRef);
+            File.Delete(file);
         }
 
         [Fact]

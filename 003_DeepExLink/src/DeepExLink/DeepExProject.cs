@@ -29,6 +29,7 @@ namespace DeepExLink
 			DeepExLink.DeepExEntity.dbRef = GlobalProjectDB;
 			DeepExLink.SiteModelDx.dbRef = GlobalProjectDB;
 			DeepExLink.StageDx.dbRef = GlobalProjectDB;
+			DeepExLink.ComponentCollectionDx.dbRef = GlobalProjectDB;
 
 			// The list is always empty here, so each new project starts with one model;
 			// XmlSerializer also runs this constructor and then appends the saved models.
@@ -99,10 +100,12 @@ namespace DeepExLink
 
 		/// <summary>
 		/// Any failure, from a missing file to malformed XML, yields null with the exception
-		/// discarded; dictionaries still need RegenerateDictionaries afterwards.
+		/// discarded and the static references back on the database they had; dictionaries still
+		/// need RegenerateDictionaries afterwards.
 		/// </summary>
 		public static DeepExProject ImportFromXML(string filename)
 		{
+			DeepExLink.DeepExRefTypeDatabase currentDB = DeepExLink.DeepExEntity.dbRef;
 			try
 			{
 				DeepExProject project = null;
@@ -118,6 +121,8 @@ namespace DeepExLink
 			}
 			catch
 			{
+				// The constructor already ran for the failed document and re-pointed the statics.
+				SetDatabaseReferences(currentDB);
 				return null;
 			}
 		}
@@ -126,6 +131,7 @@ namespace DeepExLink
 		/// </summary>
 		public static DeepExProject ImportFromXMLstream(Stream stream)
 		{
+			DeepExLink.DeepExRefTypeDatabase currentDB = DeepExLink.DeepExEntity.dbRef;
 			try
 			{
 				DeepExProject project = null;
@@ -139,9 +145,23 @@ namespace DeepExLink
 			}
 			catch
 			{
+				// The constructor already ran for the failed document and re-pointed the statics.
+				SetDatabaseReferences(currentDB);
 				return null;
 			}
 		}
+
+		/// <summary>
+		/// Points the static dbRef fields of every type at db.
+		/// </summary>
+		static void SetDatabaseReferences(DeepExLink.DeepExRefTypeDatabase db)
+		{
+			DeepExLink.DeepExEntity.dbRef = db;
+			DeepExLink.SiteModelDx.dbRef = db;
+			DeepExLink.StageDx.dbRef = db;
+			DeepExLink.ComponentCollectionDx.dbRef = db;
+		}
+
 		public class DuplicateDefinitionException : Exception
 		{
 			public DuplicateDefinitionException()
