@@ -95,6 +95,31 @@ namespace ScientificComputing.Tests.DeepExLink
         }
 
         [Fact]
+        public void IndependentItemsTileAndCopiedSegmentsKeepTheirTagsUnique()
+        {
+            DeepExProject project = ModelFixture.ProjectWithWallSection();
+            // A one-item section has no item 1 to lead with; its items still tile the segment.
+            project.GlobalProjectDB.GetWallSectionByTag("WS3").isItemsIndependent = true;
+            var single = new WallSegmentDx { Tag = "SEG1", Dimension = new Vertex(10, 0.5, 10) };
+            single.AutoComplete("WS3", true, true);
+            Assert.Equal(new[] { "SEG1_ITEM_1", "SEG1_ITEM_2", "SEG1_ITEM_3" }, single.ItemList.Select(i => i.Tag));
+
+            var pair = new WallSectionDx { Tag = "WS2", DimensionNominal = new Vertex(2, 0.5, 10), isItemsIndependent = true };
+            pair.AddWallItem(new WallSectionItemDx { TemplateTag = "T1" });
+            pair.AddWallItem(new WallSectionItemDx { TemplateTag = "T1" });
+            pair.AutoPositionItems();
+            project.GlobalProjectDB.AddWallSection(pair);
+            var segment = new WallSegmentDx { Tag = "SEG2", Dimension = new Vertex(4, 0.5, 10) };
+            segment.AutoComplete("WS2", true, true);
+            var copy = new WallSegmentDx();
+            copy.UpdatePropertiesFrom(segment, false, false, false);
+            WallItemDx last = copy.ItemList.Last();
+            copy.AddSectionItemsIndividualy(new Vertex(4, 0), pair, ref last, true, false);
+            Assert.Equal(segment.ItemList.Count + 2, copy.ItemList.Count);
+            Assert.Equal(copy.ItemList.Count, copy.ItemList.Select(i => i.Tag).Distinct().Count());
+        }
+
+        [Fact]
         public void AuditItemsFreesItemsWhoseReferenceOrSectionIsGone()
         {
             DeepExProject project = ModelFixture.ProjectWithWallSection();

@@ -40,8 +40,9 @@ namespace DeepExLink
         private bool PrefixesInitialized = false;
         
         /// <summary>
-        /// Tag may not be set yet at construction. AddItem calls InitializePrefixes again on first
-        /// use, and after that item keys are Tag plus "_ITEM_".
+        /// Tag may not be set yet at construction. The first AddItem, SetSingleSection or
+        /// AddSectionItemsIndividualy calls InitializePrefixes again, and after that item keys are
+        /// Tag plus "_ITEM_".
         /// </summary>
         public WallSegmentDx()
         {
@@ -108,6 +109,7 @@ namespace DeepExLink
                 // The counters are copied together with the cloned items, so new tags continue
                 // after the copied ones.
                 itemKeyManager.autoCounter = otherSegment.itemKeyManager.autoCounter;
+                itemSecondaryKeyManager.autoCounter = otherSegment.itemSecondaryKeyManager.autoCounter;
                 braceLineKeyManager.autoCounter = otherSegment.braceLineKeyManager.autoCounter;
                 ItemList = ListManager.CloneList(otherSegment.ItemList);
                 if (!keepBraceLineList)
@@ -160,6 +162,10 @@ namespace DeepExLink
         /// </summary>
         public void SetSingleSection(String tag)
         {
+            if (!PrefixesInitialized)
+            {
+                InitializePrefixes();
+            }
             useSingleSection = true;
             DefaultSectionTag = tag;
             //rimuoviamo tutti i moduli che potevamo avere prima e aggiuuinamo il default
@@ -213,11 +219,12 @@ namespace DeepExLink
             if (ws.isItemsIndependent)
             {
                 // The first call adds two leading copies of section item 1. Element [1] is the
-                // right copy, and the chain continues from it.
-                lastItem = AddSectionItemsIndividualy(Vertex.Zero(), ws, ref lastItem, useAlternateNamingForSecondary, true)[1];
+                // right copy, and the chain continues from it. A section of fewer than two items
+                // gets no copies and keeps the offset of its reference point.
+                lastItem = AddSectionItemsIndividualy(Vertex.Zero(), ws, ref lastItem, useAlternateNamingForSecondary, true).ElementAtOrDefault(1);
                 //turtle: questa e davvero singolare
                 //aggiungo l altezza dello scarto della sezione e l altezza della sezione per aggiustare il punto di partenza
-                startOffset = lastItem.Dimension.x + lastItem.Transform.Position.x * 3;
+                if (lastItem != null) startOffset = lastItem.Dimension.x + lastItem.Transform.Position.x * 3;
             }
 
             for (int i = 0; i < count; i++)
@@ -303,10 +310,10 @@ namespace DeepExLink
             //la costruzione potrebbe essere semplificata
             if (ws.isItemsIndependent)//eseguiamo la stessa operazioni per il calcolo degli items indipendenti
             {
-                lastItem = AddSectionItemsIndividualy(Vertex.Zero(), ws, ref lastItem, useAlternateNamingForSecondary, true)[1];
+                lastItem = AddSectionItemsIndividualy(Vertex.Zero(), ws, ref lastItem, useAlternateNamingForSecondary, true).ElementAtOrDefault(1);
                 //turtle: questa e davvero singolare
                 //aggiungo l altezza dello scarto della sezione e l altezza della sezione per aggiustare il punto di partenza
-                startOffset = lastItem.Dimension.x + lastItem.Transform.Position.x * 3;
+                if (lastItem != null) startOffset = lastItem.Dimension.x + lastItem.Transform.Position.x * 3;
             }
 
             for (int i = 0; i < count + 1; i++)//DK Wide
@@ -372,6 +379,10 @@ namespace DeepExLink
         /// </summary>
         public List<WallItemDx> AddSectionItemsIndividualy(Vertex pos, WallSectionDx ws, ref WallItemDx lastItem, bool useAlternateNamingForSecondary, bool isFirstItem)
         {
+            if (!PrefixesInitialized)
+            {
+                InitializePrefixes();
+            }
             List<WallItemDx> ls = new List<WallItemDx>();
             WallItemDx bigTailItem = null;//viene inserito un autoposizionamento dell elemeto più lungo
 
