@@ -45,6 +45,12 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
             Assert.Equal(32, lite.triangleList.Count);
             Assert.Equal(16, lite.triangleList.Sum(t => Area(t, lite.vertexList)), 9);
             Assert.Equal(56, dtm.GetEdgesList().Count);
+            // The triangulator drops every triangle on a super-triangle corner, triangle 0 too.
+            var delaunay = new sDelauney();
+            delaunay.ImportTerrainFromVertexL(lite.vertexList);
+            delaunay.Triangulate();
+            Assert.Equal(31, delaunay.maxTriangles);
+            Assert.All(delaunay.triangles.Take(32), t => Assert.True(Math.Max(t.v0, Math.Max(t.v1, t.v2)) <= 24));
 
             // A point just below the bottom border makes flat slivers along it.
             var slivered = new sDtm();
@@ -275,6 +281,9 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
             Assert.Equal(3, bands.Count);
             Assert.Equal(2.5, bands[0].Max(p => p.z));
             Assert.Equal(0, bands[2].Min(p => p.z));
+            // A lowest vertex below zero and between levels: its band is split at -1 as well.
+            var low = new List<sDtmVertexL> { new sDtmVertexL { x = 0, y = 0, z = -1.5 }, v[1], v[2] };
+            Assert.Equal(5, tri.GetIsoPolys(1, low).Count);
 
             Assert.True(tri.isClockwise(ref v));
             sVector3 normal = new sDtmTriangleL { v0 = 0, v1 = 1, v2 = 2 }.GetNormal(new List<sDtmVertexL>
@@ -311,6 +320,8 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
             double z = loaded.vertexList[7].z;
             loaded.flipYZ();
             Assert.Equal(z, loaded.vertexList[7].y);
+            // Building triangles tagged as elements are told apart from wall triangles.
+            Assert.NotEqual(sBuildingMeshTriangleL.TYPE_WALL, sBuildingMeshTriangleL.TYPE_ELEMENT);
         }
 
         [Fact]

@@ -146,7 +146,7 @@ namespace ValriLix.Dtm
         public int Type;
 
         public const int TYPE_WALL = 0;
-        public const int TYPE_ELEMENT = 0;
+        public const int TYPE_ELEMENT = 1;
 
         public sBuildingMeshTriangleL()
         {

@@ -55,7 +55,7 @@ namespace ValriLix.Dtm
             terrainPoints = _terrainPoints;
         }
         /// <summary>
-        /// Returns the index of the last valid triangle. Triangles are stored from index 1 up to
+        /// Returns the index of the last valid triangle. Triangles are stored from index 0 up to
         /// and including that index.
         /// </summary>
         public int Triangulate()
@@ -222,8 +222,8 @@ namespace ValriLix.Dtm
                 }
             }
 
-            // Delete triangles which are attached to the super-triangle
-            j = 0;
+            // Delete triangles which are attached to the super-triangle, from triangle 0 on
+            j = -1;
             do
             {
                 j++;

@@ -395,9 +395,13 @@ namespace ValriLix.Dtm
             return (((int)(ht / step)) * step) + step;
         }
 
+        /// <summary>
+        /// Rounds down, so negative heights get the level below them. Example: -7 with step 5
+        /// gives -10.
+        /// </summary>
         public static double GetBelowContourHeight(double ht, double step)
         {
-            return ((int)(ht / step)) * step;
+            return Math.Floor(ht / step) * step;
         }
         public static sVector3 GetElevationPoint(double elevation, sVector3 vStart, sVector3 vEnd)
         {
