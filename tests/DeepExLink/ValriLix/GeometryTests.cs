@@ -48,6 +48,14 @@ namespace ScientificComputing.Tests.DeepExLink.ValriLix
             // No triangle reaches into the notch beyond the reflex corner.
             Assert.All(triangles, t => Assert.False(CalculationsPolygon.PointInTriangle(new[] { 3.0, 3 }, outline[t[0]], outline[t[1]], outline[t[2]], true)));
             Assert.Equal(4, polyline.GenerateTriangles().Count);
+
+            // Every ear of a convex polygon is found: the last one, and those past a thousand tries.
+            foreach (int corners in new[] { 6, 1200 })
+            {
+                var convex = new Triangulations.triangulationPolyline();
+                for (int i = 0; i < corners; i++) convex.AddVertex(6 * Math.Cos(i * 2 * Math.PI / corners), 6 * Math.Sin(i * 2 * Math.PI / corners));
+                Assert.Equal(corners - 2, convex.GenerateTriangles().Count);
+            }
         }
 
         [Fact]

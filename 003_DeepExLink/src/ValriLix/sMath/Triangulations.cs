@@ -144,6 +144,7 @@ namespace ValriLix.sMath
                         // edge just created.
                         nxt = vertexList[nextTri[2]].index;  // move on as if middle was removed.
                         count++;
+                        iterCount = 0;
                     }
                     else if (triState == 2 || triState == 3)
                     {
@@ -155,9 +156,9 @@ namespace ValriLix.sMath
                         break; 
                     }
 
-                    // Guard so that an untriangulable or self-intersecting input stops after
-                    // roughly a thousand tries. The result is then partial.
-                    if (iterCount > 1000)
+                    // Guard so that an untriangulable or self-intersecting input stops once a
+                    // whole round of the vertices gives no ear. The result is then partial.
+                    if (iterCount > vertexList.Count)
                     {
 
                         break;
@@ -216,9 +217,10 @@ namespace ValriLix.sMath
 
                 // Tests the midpoint of the closing diagonal from the third vertex back to the
                 // first, against the remaining active polygon. A diagonal outside the polygon
-                // means a reflex corner.
+                // means a reflex corner. With three active vertices left the diagonal is the
+                // polygon's own edge, and the triangle is the last ear.
                 double[] midPoint = CalculationsLine.GetMidPoint(vertexList[tri[2]].Coords, vertexList[tri[0]].Coords);
-                if (!CheckPointInsideActivePolygon(midPoint))
+                if (GetActiveVertexCount() > 3 && !CheckPointInsideActivePolygon(midPoint))
                 {
                     return TRIANGLE_OUTSIDE; // outside the polygon
                 }
