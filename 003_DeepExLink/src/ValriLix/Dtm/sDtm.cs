@@ -846,17 +846,17 @@ namespace ValriLix.Dtm
 
                 }
 
-                //Extra Edges that are not part of a breakline string, but create sudden height changes (for sudden narrow water sideways )
-                foreach (var e in BreaklinePairsSource)
-                {
-                    var edge = new sDtmEdge(e.v0, e.v1);
-                    var k = edge.getKey();
-                    if (!Breaklines.ContainsKey(k))
-                    {
-                        Breaklines.Add(k, edge);
-                    }
-                }
+            }
 
+            //Extra Edges that are not part of a breakline string, but create sudden height changes (for sudden narrow water sideways )
+            foreach (var e in BreaklinePairsSource)
+            {
+                var edge = new sDtmEdge(e.v0, e.v1);
+                var k = edge.getKey();
+                if (!Breaklines.ContainsKey(k))
+                {
+                    Breaklines.Add(k, edge);
+                }
             }
         }
 
