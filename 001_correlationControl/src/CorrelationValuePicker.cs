@@ -802,7 +802,7 @@ namespace correlationControl
 		/// <summary>
 		/// The image is rendered before the dialog opens, so it is built even when the user
 		/// cancels. Paths of four characters or fewer, such as ".bmp", are not saved, while "a.bmp"
-		/// is.
+		/// is. A failure is shown in a message box.
 		/// </summary>
 		private void save_Click(object sender, System.EventArgs e)
 		{
@@ -822,14 +822,17 @@ namespace correlationControl
 					if (dlg.FileName.Length > 4)
 						image.Save(dlg.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 				}
+				image.Dispose();
 			}
-			catch (Exception)
-			{}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 		}
 
 		/// <summary>
 		/// document.Print raises PrintPage once per page, which calls printHandler. Errors from the
-		/// dialog or printer are swallowed.
+		/// dialog or printer are shown in a message box.
 		/// </summary>
 		private void print_Click(object sender, System.EventArgs e)
 		{
@@ -841,8 +844,10 @@ namespace correlationControl
 					document.Print();
 				}
 			}
-				catch (Exception)
-			{}  
+				catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}  
 		}
 
 		
@@ -856,6 +861,7 @@ namespace correlationControl
 			
 			Image img = getDiagramImage();
 			args.Graphics.DrawImage(img, (int)rect.X, (int)rect.Y);
+			img.Dispose();
 		}
 
 		/// <summary>
@@ -1124,8 +1130,7 @@ namespace correlationControl
 			// footer. In the example the bitmap is 1057 by 756, and the final image is 1057 by
 			// 816.
 			Bitmap bmp = new Bitmap((int) rect.Width, (int) rect.Height - 60, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-			Image bitmap0 = Image.FromHbitmap(bmp.GetHbitmap());
-			Graphics gr = Graphics.FromImage(bitmap0);
+			Graphics gr = Graphics.FromImage(bmp);
 			gr.Clear(Color.White);
 			
 			// A separate off-screen control renders a copy of the pane, so the on-screen chart
@@ -1137,12 +1142,17 @@ namespace correlationControl
 			gph.Height = (int) rect.Height;
 			gph.Refresh ();
 			gph.Update ();
-			gr.DrawImage(gph.GetImage (),-3,-3,rect.Width+3,rect.Height-57);
+			Image chart = gph.GetImage ();
+			gr.DrawImage(chart,-3,-3,rect.Width+3,rect.Height-57);
+			chart.Dispose();
+			gr.Dispose();
+			gph.Dispose();
 		
 	 		// The footer gets the pane's current title, the shared static fields and the current
 	 		// time in the current culture's format.
-	 		Bitmap appoggio = insertInfoRectangle(new Bitmap(bitmap0), graph.GraphPane.Title.Text, author, company, owner, version, fileName,DateTime.Now.ToString(),logo);
-			return  Image.FromHbitmap(appoggio.GetHbitmap());
+	 		Bitmap appoggio = insertInfoRectangle(bmp, graph.GraphPane.Title.Text, author, company, owner, version, fileName,DateTime.Now.ToString(),logo);
+			bmp.Dispose();
+			return appoggio;
 			
 		}
 
@@ -1219,11 +1229,16 @@ namespace correlationControl
 			
 				//title
 				Font fontTitle = new Font("Times New Roman", 18, FontStyle.Regular);
-				// X is the midpoint between the 200-pixel column and the right column, less the
-				// width MeasureString gives for the title in the 7-point font. Example: width 1057
-				// gives (200+907)/2 = 553 before that subtraction.
-				g.DrawString(title, fontTitle, Brushes.Black, (leftColumnWidth+finalBitmapWidth-internalRectangleWidth)/2 - (int)g.MeasureString(title, fontEst).Width,finalBitmapHeight-blueHeight+8);
+				// X is the midpoint between the 200-pixel column and the right column, less half
+				// the title's width in its own font. Example: width 1057 gives (200+907)/2 = 553
+				// before that subtraction.
+				g.DrawString(title, fontTitle, Brushes.Black, (leftColumnWidth+finalBitmapWidth-internalRectangleWidth)/2 - (int)g.MeasureString(title, fontTitle).Width/2,finalBitmapHeight-blueHeight+8);
 
+			fontTitle.Dispose();
+			fontEst.Dispose();
+			font.Dispose();
+			pen.Dispose();
+			g.Dispose();
 			return b;
 		}
 		#endregion image making part
