@@ -26,10 +26,7 @@ namespace DeepExLink
 		/// </summary>
 		public DeepExProject()
 		{
-			DeepExLink.DeepExEntity.dbRef = GlobalProjectDB;
-			DeepExLink.SiteModelDx.dbRef = GlobalProjectDB;
-			DeepExLink.StageDx.dbRef = GlobalProjectDB;
-			DeepExLink.ComponentCollectionDx.dbRef = GlobalProjectDB;
+			SetDatabaseReferences(GlobalProjectDB);
 
 			// The list is always empty here, so each new project starts with one model;
 			// XmlSerializer also runs this constructor and then appends the saved models.
@@ -53,10 +50,7 @@ namespace DeepExLink
 				SiteModelList.RemoveAt(0);
 			}
 			GlobalProjectDB.RegenerateDictionaries();
-			DeepExLink.DeepExEntity.dbRef = GlobalProjectDB;
-			DeepExLink.SiteModelDx.dbRef = GlobalProjectDB;
-			DeepExLink.StageDx.dbRef = GlobalProjectDB;
-			DeepExLink.ComponentCollectionDx.dbRef = GlobalProjectDB;
+			SetDatabaseReferences(GlobalProjectDB);
 		}
 
 		/// <summary>
