@@ -171,7 +171,7 @@ namespace DeepExLink
 		/// A section stored on the component takes precedence over the shared database; the
 		/// database lookup returns null for an unknown tag.
 		/// </summary>
-		public new BeamSectionDx GetSection()
+		public BeamSectionDx GetSection()
 		{
 			if (InternalSection != null)
 			{
@@ -197,7 +197,7 @@ namespace DeepExLink
 		/// InternalSection is shared by reference, so editing the copy's section also changes the
 		/// original's.
 		/// </summary>
-		public new BeamTypeDx Copy()
+		public BeamTypeDx Copy()
 		{
 			BeamTypeDx newCopy = new BeamTypeDx();
 			duplicateBasePropertiesTo(newCopy);

@@ -27,8 +27,7 @@ namespace DeepExLink
             useDictionary = true;
             dictionary = new Dictionary<string, Object>();
             //Add the already existing
-            List<T> theList = (List<T>)listRef;
-            foreach (T e in theList)
+            foreach (T e in listRef)
             {
                 dictionary.Add(((IUniqueKey)e).getTag(), e);
             }
@@ -40,8 +39,7 @@ namespace DeepExLink
         /// </summary>
         public void Reset<T>(List<T> listRef)
         {
-            List<T> theList = (List<T>)listRef;
-            theList.Clear();
+            listRef.Clear();
             if (useDictionary)
             {
                 if (dictionary != null)
@@ -62,7 +60,6 @@ namespace DeepExLink
         /// </summary>
         public void ResetCache<T>(List<T> listRef)
         {
-            List<T> theList = (List<T>)listRef;
             if (useDictionary)
             {
                 if (dictionary != null)
@@ -82,10 +79,9 @@ namespace DeepExLink
         /// </summary>
         public static List<T> CloneList<T>(List<T> listRef)
         {
-            List<T> aList = (List<T>)listRef;
             List<T> resultList = new List<T>();
 
-            foreach (T item in aList)
+            foreach (T item in listRef)
             {
                 resultList.Add(item);
             }
@@ -98,13 +94,12 @@ namespace DeepExLink
         /// </summary>
         public bool AddItem<T>(List<T> listRef, IUniqueKey newItem)
         {
-            List<T> aList = (List<T>)listRef;
             if (listRef != null)
             {
                 if (newItem == null) return false; //Null exception
                 if (this.GetItemByTag<T>(listRef, newItem.getTag()) == null)
                 {
-                    aList.Add((T)newItem);
+                    listRef.Add((T)newItem);
                     if (useDictionary)
                     {
                         dictionary.Add(newItem.getTag(), newItem);
@@ -127,12 +122,11 @@ namespace DeepExLink
         /// </summary>
         public bool InsertItem<T>(List<T> listRef, IUniqueKey newItem, int position)
         {
-            List<T> aList = (List<T>)listRef;
             if (newItem == null) return false; //Null exception
-            if (position > aList.Count - 1) return false; //Index exception
-            if (this.GetItemByTag<T>(aList, newItem.getTag()) == null)
+            if (position > listRef.Count - 1) return false; //Index exception
+            if (this.GetItemByTag<T>(listRef, newItem.getTag()) == null)
             {
-                aList.Insert(position, (T)newItem);
+                listRef.Insert(position, (T)newItem);
                 if (useDictionary)
                 {
                     dictionary.Add(newItem.getTag(), newItem);
@@ -171,10 +165,9 @@ namespace DeepExLink
                 return (IUniqueKey)GetFromDictionary(tag);
             }
 
-            List<T> aList = (List<T>)listRef;
-            if (aList != null)
+            if (listRef != null)
             {
-                foreach (T e in aList)
+                foreach (T e in listRef)
                 {
                     IUniqueKey item = (IUniqueKey)e;
                     if (item.getTag() == tag)
@@ -191,15 +184,14 @@ namespace DeepExLink
         /// </summary>
         public IUniqueKey GetItemByIndex<T>(List<T> listRef, int index)
         {
-            List<T> aList = (List<T>)listRef;
             if (index < 0 ||
-                index > aList.Count - 1)
+                index > listRef.Count - 1)
             {
                 return null;
             }
             else
             {
-                return (IUniqueKey)aList[index];
+                return (IUniqueKey)listRef[index];
             }
         }
 
@@ -209,12 +201,11 @@ namespace DeepExLink
         public static int GetTagIndex<T>(List<T> listRef, string tag)
         {
             int result = -1;
-            List<T> aList = (List<T>)listRef;
-            if (aList != null)
+            if (listRef != null)
             {
-                for (int i = 0; i < aList.Count; i++)
+                for (int i = 0; i < listRef.Count; i++)
                 {
-                    if (((IUniqueKey)aList[i]).getTag() == tag)
+                    if (((IUniqueKey)listRef[i]).getTag() == tag)
                     {
                         return i;
                     }
@@ -230,8 +221,7 @@ namespace DeepExLink
         /// </summary>
         public bool RemoveItemByTag<T>(List<T> listRef, string tag)
         {
-            List<T> aList = (List<T>)listRef;
-            if (aList != null)
+            if (listRef != null)
             {
                 IUniqueKey item = this.GetItemByTag<T>(listRef, tag);
                 if (item != null)
@@ -240,7 +230,7 @@ namespace DeepExLink
                     {
                         dictionary.Remove(item.getTag());
                     }
-                    aList.Remove((T)item);
+                    listRef.Remove((T)item);
                     return true;
                 }
             }
@@ -249,8 +239,7 @@ namespace DeepExLink
 
         public bool RemoveItemByIndex<T>(List<T> listRef, int index)
         {
-            List<T> aList = (List<T>)listRef;
-            if (aList != null)
+            if (listRef != null)
             {
                 IUniqueKey item = this.GetItemByIndex<T>(listRef, index);
                 if (item != null)
@@ -259,7 +248,7 @@ namespace DeepExLink
                     {
                         dictionary.Remove(item.getTag());
                     }
-                    aList.Remove((T)item);
+                    listRef.Remove((T)item);
                     return true;
                 }
             }
@@ -276,14 +265,13 @@ namespace DeepExLink
         public int RemoveItemsByList<T>(List<T> listRef, List<string> TagList, bool KeepOnlyItemsInList)
         {
             int counter = 0;
-            List<T> aList = (List<T>)listRef;
             List<int> indexList = new List<int>();
 
             // Walking from the end fills indexList in descending order, so each removal leaves the
             // earlier indices valid.
-            for (int i = aList.Count - 1; i >= 0; i--)
+            for (int i = listRef.Count - 1; i >= 0; i--)
             {
-                string tag = ((IUniqueKey)aList[i]).getTag();
+                string tag = ((IUniqueKey)listRef[i]).getTag();
 
                 if (TagList.Contains(tag))
                 {
@@ -318,8 +306,7 @@ namespace DeepExLink
         public static List<string> GetListOfTags<T>(List<T> listRef)
         {
             List<string> list = new List<string>();
-            List<T> aList = (List<T>)listRef;
-            foreach (T item in aList)
+            foreach (T item in listRef)
             {
                 list.Add(((IUniqueKey)item).getTag());
             }

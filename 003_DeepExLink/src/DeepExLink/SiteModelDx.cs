@@ -103,8 +103,7 @@ namespace DeepExLink
         {
 
             ListManager lm = new ListManager();
-            // The leading empty statement has no effect.
-            ; return (WallPerimeterDx)(object)lm.GetItemByIndex<WallPerimeterDx>(WallPerimeterList, index);
+            return (WallPerimeterDx)lm.GetItemByIndex(WallPerimeterList, index);
 
         }
         public void ClearAllSurfaces()
@@ -176,7 +175,7 @@ namespace DeepExLink
         {
 
             ListManager lm = new ListManager();
-            return (WaleSegmentDx)(object)lm.GetItemByTag(WalesList, tag);
+            return (WaleSegmentDx)lm.GetItemByTag(WalesList, tag);
         }
 
         public WaleSegmentDx GetWaleConnectedAtStart(WaleSegmentDx w)
@@ -665,7 +664,7 @@ namespace DeepExLink
 
         public GraphDx GetResultsGraph(string tag)
         {
-            return (GraphDx)(object)ResultGraphsListManager.GetItemByTag(ResultGraphsList, tag);
+            return (GraphDx)ResultGraphsListManager.GetItemByTag(ResultGraphsList, tag);
         }
         public void AddBoring(BoringDx boring)
         {

@@ -18,7 +18,7 @@ namespace DeepExLink
 
             foreach (B sh in sourceList)
             {
-                Object obj = (Object)sh;
+                Object obj = sh;
 
                 if (obj.GetType() == typeof(T))
                 {
