@@ -378,15 +378,15 @@ namespace DeepExLink
         /// </summary>
         public StageDx CreateNewStage(string tag, string name)
         {
-            StageDx stg1 = new StageDx()
+            StageDx stage = new StageDx()
             {
                 Tag = tag,
                 Name = name
             };
 
-            AddStage(stg1);
+            AddStage(stage);
             CurrentStageIndex = StagesList.Count - 1;
-            return stg1;
+            return stage;
         }
 
 
@@ -589,20 +589,20 @@ namespace DeepExLink
         public FootingsDx GetFooting(string tag)
         {
 
-            foreach (var wp in FootingsList)
+            foreach (var footing in FootingsList)
             {
-                if (wp.Tag == tag)
+                if (footing.Tag == tag)
                 {
-                    return wp;
+                    return footing;
                 }
             }
             return null;
         }
-        public void AddFooting(FootingsDx wp)
+        public void AddFooting(FootingsDx footing)
         {
-            if (GetFooting(wp.Tag) == null)
+            if (GetFooting(footing.Tag) == null)
             {
-                FootingsList.Add(wp);
+                FootingsList.Add(footing);
 
             }
             else
@@ -623,11 +623,11 @@ namespace DeepExLink
 
 
 
-        public void AddBuilding(BuildingDx wp)
+        public void AddBuilding(BuildingDx building)
         {
-            if (GetBuildingIndexByTag(wp.Tag) < 0)
+            if (GetBuildingIndexByTag(building.Tag) < 0)
             {
-                BuildingsList.Add(wp);
+                BuildingsList.Add(building);
 
             }
             else
@@ -683,22 +683,22 @@ namespace DeepExLink
 
         public BoringDx GetBoringByTag(string tag)
         {
-            foreach (var wp in BoringsList)
+            foreach (var boring in BoringsList)
             {
-                if (wp.Tag == tag)
+                if (boring.Tag == tag)
                 {
-                    return wp;
+                    return boring;
                 }
             }
             return null;
 
         }
 
-        public void AddSoil(SoilTypeDx boring)
+        public void AddSoil(SoilTypeDx soil)
         {
-            if (GetSoilByTag(boring.Tag) == null)
+            if (GetSoilByTag(soil.Tag) == null)
             {
-                SoilsList.Add(boring);
+                SoilsList.Add(soil);
 
             }
             else
@@ -711,11 +711,11 @@ namespace DeepExLink
 
         public SoilTypeDx GetSoilByTag(string tag)
         {
-            foreach (var wp in SoilsList)
+            foreach (var soil in SoilsList)
             {
-                if (wp.Tag == tag)
+                if (soil.Tag == tag)
                 {
-                    return wp;
+                    return soil;
                 }
             }
             return null;
@@ -800,20 +800,20 @@ namespace DeepExLink
 
         public BearingPlateDX GetBearingPlateType(string tag)
         {
-            foreach (var wp in BearingPlateTypeList)
+            foreach (var plate in BearingPlateTypeList)
             {
-                if (wp.Tag == tag)
+                if (plate.Tag == tag)
                 {
-                    return wp;
+                    return plate;
                 }
             }
             return null;
         }
-        public void AddBearingPlate(BearingPlateDX wp)
+        public void AddBearingPlate(BearingPlateDX plate)
         {
-            if (GetBearingPlateType(wp.Tag) == null)
+            if (GetBearingPlateType(plate.Tag) == null)
             {
-                BearingPlateTypeList.Add(wp);
+                BearingPlateTypeList.Add(plate);
 
             }
             else

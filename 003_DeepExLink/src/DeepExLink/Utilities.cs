@@ -259,12 +259,12 @@ namespace DeepExLink
 
             public static string ExportToSingleLineXmlString(object objectToExport)
             {
-                System.IO.Stream AccH_stream = ExportToXMLstream(objectToExport);
+                System.IO.Stream xmlStream = ExportToXMLstream(objectToExport);
 
-                if(AccH_stream!=null)
+                if(xmlStream!=null)
                 {
 
-                    System.IO.StreamReader reader = new System.IO.StreamReader(AccH_stream);
+                    System.IO.StreamReader reader = new System.IO.StreamReader(xmlStream);
                     string text = reader.ReadToEnd();
 
                     string text_trim = RemoveLineEndingsAndTrim(text);

@@ -104,24 +104,24 @@ namespace DeepExLink
                 minV = WallSegments[0].Transform.Position.Clone();
                 maxV = WallSegments[0].Transform.Position.Clone();
                 // The bottom is the top z minus the segment depth in Dimension.z.
-                maxV.z -= WallSegments[0].Dimension.z;
+                minV.z -= WallSegments[0].Dimension.z;
 
                 foreach (WallSegmentDx ws in WallSegments)
                 {
-                    //set the mix value
-                    if (ws.Transform.Position.x < maxV.x) maxV.x = ws.Transform.Position.x;
-                    if (ws.Transform.Position.y < maxV.y) maxV.y = ws.Transform.Position.y;
-                    if ((ws.Transform.Position.z - ws.Dimension.z) < maxV.z) maxV.z = ws.Transform.Position.z - ws.Dimension.z;
+                    //set the min value
+                    if (ws.Transform.Position.x < minV.x) minV.x = ws.Transform.Position.x;
+                    if (ws.Transform.Position.y < minV.y) minV.y = ws.Transform.Position.y;
+                    if ((ws.Transform.Position.z - ws.Dimension.z) < minV.z) minV.z = ws.Transform.Position.z - ws.Dimension.z;
 
                     //set the max value
-                    if (ws.Transform.Position.x > minV.x) minV.x = ws.Transform.Position.x;
-                    if (ws.Transform.Position.y > minV.y) minV.y = ws.Transform.Position.y;
-                    if (ws.Transform.Position.z  > minV.z) minV.z = ws.Transform.Position.z;
+                    if (ws.Transform.Position.x > maxV.x) maxV.x = ws.Transform.Position.x;
+                    if (ws.Transform.Position.y > maxV.y) maxV.y = ws.Transform.Position.y;
+                    if (ws.Transform.Position.z  > maxV.z) maxV.z = ws.Transform.Position.z;
                 }
             }
 
 
-            return new Vertex[] { maxV, minV }; 
+            return new Vertex[] { minV, maxV }; 
         }
 
         public string getTag()

@@ -79,12 +79,10 @@ namespace ValriLix.Dtm
             double xc = 0, yc = 0, r = 0;
            
             xmin = terrainPoints[0].x;
-            // Despite the names, ymax tracks the minimum y and ymin the maximum y throughout this
-            // method.
-            ymax = terrainPoints[0].y;
+            ymin = terrainPoints[0].y;
 
             xmax = xmin;
-            ymin = ymax;
+            ymax = ymin;
 
             // Find the extreme X and Y values of the real terrain points
             for (int i = 1; i <= vertexCount; i++)
@@ -95,17 +93,16 @@ namespace ValriLix.Dtm
                 if (terrainPoints[i].x > xmax)
                     xmax = terrainPoints[i].x;
 
-                if (terrainPoints[i].y < ymax)
-                    ymax = terrainPoints[i].y;
-
-                if (terrainPoints[i].y > ymin)
+                if (terrainPoints[i].y < ymin)
                     ymin = terrainPoints[i].y;
+
+                if (terrainPoints[i].y > ymax)
+                    ymax = terrainPoints[i].y;
             }
 
             // Differences
             dx = xmax - xmin;
-            // This is the true y extent, since ymin holds the largest y.
-            dy = ymin - ymax;
+            dy = ymax - ymin;
 
             // Select biggest difference
             if (dx > dy)

@@ -337,7 +337,7 @@ namespace ValriLix.Dtm
             // The search box is centred on p and is range wide, so a point farther than the range
             // from every vertex finds no triangle.
             var closestVertices = SortedPoints.findPointsInRange(new sVector3(p.x, p.y), new sVector3(p.x, p.y), false, range);
-            List<int> verticesTested = new List<int>();
+            List<int> trianglesTested = new List<int>();
             foreach (int v in closestVertices)
             {
                 List<int> trigForVertex = vertexBelongsToTrig[v];
@@ -345,14 +345,14 @@ namespace ValriLix.Dtm
                 {
                     // Stops the same triangle being tested once per shared corner; List.Contains
                     // makes this quadratic in the number of nearby triangles.
-                    if (!verticesTested.Contains(t))
+                    if (!trianglesTested.Contains(t))
                     {
-                        verticesTested.Add(t);
+                        trianglesTested.Add(t);
                     }
                 }
             }
             var result = new List<sDtmTriangleL>();
-            foreach (var t in verticesTested)
+            foreach (var t in trianglesTested)
             {
                 sDtmTriangleL tri;
                 if (triangleDictionary.TryGetValue(t, out tri))

@@ -63,7 +63,7 @@ namespace ValriLix.Dtm
                 dtm.vertexList.Add(vt);
             }
 
-            int totalpoints, numRowsFit, counter123;
+            int totalpoints, numRowsFit, triangleId;
             totalpoints = ptList.Count;
             numRowsFit = totalpoints / pointsPerRow; 
             // A partial last row would give a wrong index layout, so it throws.
@@ -71,7 +71,7 @@ namespace ValriLix.Dtm
 			{
                 throw  new System.Exception("Points cannot be divided with no remainder");
 			}
-            counter123 = 0;
+            triangleId = 0;
             for (int i = 0; i < numRowsFit - 1; i++)
             {
                 for (int j = 0; j < pointsPerRow - 1; j++)
@@ -83,12 +83,12 @@ namespace ValriLix.Dtm
                     int s3 = j + ((i + 1) * pointsPerRow);
                     int s4 = s3 + 1;
 
-                    sDtmTriangleL tri1 = new sDtmTriangleL() { v0 = s1, v1 = s3, v2 = s2, id= counter123, isActive = true };
-                    sDtmTriangleL tri2 = new sDtmTriangleL() { v0 = s2, v1 = s3, v2 = s4 , id= counter123 + 1,isActive = true};
+                    sDtmTriangleL tri1 = new sDtmTriangleL() { v0 = s1, v1 = s3, v2 = s2, id= triangleId, isActive = true };
+                    sDtmTriangleL tri2 = new sDtmTriangleL() { v0 = s2, v1 = s3, v2 = s4 , id= triangleId + 1,isActive = true};
                     
                     dtm.triangleList.Add(tri1);
                     dtm.triangleList.Add(tri2);
-                    counter123 += 2;
+                    triangleId += 2;
                 }
             }
             return dtm;
