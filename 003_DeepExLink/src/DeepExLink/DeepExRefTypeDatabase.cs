@@ -389,7 +389,6 @@ namespace DeepExLink
 				T temp = dbDict[tag];
 				dbList.Remove(temp);
 				dbDict.Remove(tag);
-				temp = default(T);
 			}
 		}
 	}

@@ -559,7 +559,6 @@ namespace DeepExLink
                         else if(wallItem.isRelativeTo == 5)
                     {
                         parentItemPos.y += parentItemDim.y;
-                        ;
                     }
                     else if(wallItem.isRelativeTo == 6)
                     {
@@ -568,7 +567,6 @@ namespace DeepExLink
                     else if (wallItem.isRelativeTo == 7)
                     {
                         parentItemPos.z += parentItemDim.z;
-                        ;
                     }
                     else if (wallItem.isRelativeTo == 8)
                     {

@@ -33,12 +33,11 @@ namespace ValriLix
             {
                 StreamReader sr = new StreamReader(fname);
 
-                string line, linenext;
+                string linenext;
 
                 List<sTopoPoint> Datapoints = new List<sTopoPoint>();
 
                 string[] elements = new string[5];
-                line = "";
 
                 while (!sr.EndOfStream)
                 {

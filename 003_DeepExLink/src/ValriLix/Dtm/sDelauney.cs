@@ -36,7 +36,6 @@ namespace ValriLix.Dtm
             // give an array of 13.
             int num = pointArray.Count + 3;
 
-            int bufferSize = num * 3;
             dVertex[] _terrainPoints = new dVertex[num];
 
             for (int i = 0; i < num; i++)

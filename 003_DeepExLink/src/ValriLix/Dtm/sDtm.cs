@@ -454,12 +454,6 @@ namespace ValriLix.Dtm
         {
             var result = new List<sDtmVertexL>(); //empty list because breaks must be inserted in order
 
-            // These copies are not read again; p1 and p2 heights are overwritten by interpolation
-            // below.
-            double p1tempZ = p1.z;
-            double p2tempZ = p2.z;
-
-
             List<sDtmVertexL> intersections;
             List<edgeKey> edgeKeys;
 
