@@ -331,16 +331,16 @@ namespace DeepExLink
 			string report = "";
 			switch (this.Type)
 			{
-				case 0:
+				case dxTypes.hydraulicComponent.MAIN:
 					report = String.Format("Main (L={0:0.##})", Length);
 					break;
-				case 2:
+				case dxTypes.hydraulicComponent.HYDRAULIC_INN:
 					report = String.Format("Hydraulic Inner (L={0:0.##})", Length);
 					break;
-				case 1:
+				case dxTypes.hydraulicComponent.HYDRAULIC_OUT:
 					report = String.Format("Hydraulic outer (L={0:0.##})", Length);
 					break;
-				case 3:
+				case dxTypes.hydraulicComponent.TRANSITION:
 					report = String.Format("Transition (L={0:0.##})", Length);
 					break;
 			}

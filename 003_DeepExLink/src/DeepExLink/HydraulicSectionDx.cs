@@ -30,11 +30,11 @@ namespace DeepExLink
         {
             switch (beamType)
             {
-                case 1:
+                case HYD_OUTER:
                     return this.BeamOuter;
-                case 2:
+                case HYD_INNER:
                     return this.BeamInner;
-                case 3:
+                case HYD_TRANSITION:
                     return this.BeamTransition;
                 default:
                     return this.BeamMain;

@@ -300,7 +300,7 @@ namespace DeepExLink
         /// <returns></returns>
         public BeamTypeDx GenerateWaleBeam(WaleSegmentDx wale)
         {
-            if (wale.Type == 0)
+            if (wale.Type == dxTypes.wale.REGULAR)
             {
                 BeamTypeDx outBeam = new BeamTypeDx()
                 {
@@ -347,7 +347,7 @@ namespace DeepExLink
             }
             else
             {
-                // Only Type 0 wales produce a beam. Callers get null for every other type.
+                // Only regular wales produce a beam. Callers get null for every other type.
                 return null;
             }
             

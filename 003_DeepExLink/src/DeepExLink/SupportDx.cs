@@ -63,14 +63,14 @@ namespace DeepExLink
 
 
         /// <summary>
-        /// For Type 0 the free length is the total length minus Lfix. For any other type the whole
-        /// length is returned.
+        /// For a tieback the free length is the total length minus Lfix. For any other type the
+        /// whole length is returned.
         /// </summary>
         public double getLfree()
         {
             switch (Type)
             {
-                case 0:
+                case dxTypes.support.TIEBACK:
                     return Dimension.x - Lfix;
 
                 default:
@@ -82,7 +82,7 @@ namespace DeepExLink
         {
             switch (Type)
             {
-                case 0:
+                case dxTypes.support.TIEBACK:
                     return Lfix;
 
                 default:

@@ -84,15 +84,15 @@ namespace DeepExLink
             {
                 if(s.SurfaceCategory == 0)
                 {
-                    if(s.Positioning == 0)
+                    if(s.Positioning == dxTypes.positioning.LEFT)
                     {
                         soilLeft = s;
                     }
-                    else if(s.Positioning ==1)
+                    else if(s.Positioning == dxTypes.positioning.MIDDLE)
                     {
                         soilCenter = s;
                     }
-                    else if (s.Positioning == 2)
+                    else if (s.Positioning == dxTypes.positioning.RIGHT)
                     {
                         soilRight = s;
                     }

@@ -34,10 +34,12 @@ namespace DeepExLink
 
 
         /// <summary>
-        /// WallSegmentDx.UpdatePositions reads these modes: 0 is absolute, 1 is measured back from
-        /// the segment end, and 3 to 8 are measured from the item named in RelativeItemTag.
+        /// WallSegmentDx.UpdatePositions reads these dxTypes.wallItemPosition modes:
+        /// RELATIVE_TO_SEGMENTSTART is absolute, RELATIVE_TO_SEGMENTEND is measured back from the
+        /// segment end, and RELATIVE_TO_PREVIOUS to RELATIVE_TO_BELLOW are measured from the item
+        /// named in RelativeItemTag.
         /// </summary>
-        public int isRelativeTo = 0;//scegliendo una delle tre modalita cambiano le proprieta che utilizzeremo
+        public int isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART;//scegliendo una delle tre modalita cambiano le proprieta che utilizzeremo
         public string RelativeItemTag = "";
         public Vertex RelativePosition = new Vertex(0, 0, 0);//indica la distanza dal punto in cui e riferita, questo valore viene recalcolato sull'asse delle X ogni modifica effettuata
 

@@ -191,7 +191,8 @@ namespace DeepExLink
 
         /// <summary>
         /// Rebuilds ItemList by tiling section tag along Dimension.x. Each panel chains to the
-        /// previous one in mode 3, and only the first panel is absolute. The section must exist.
+        /// previous one as RELATIVE_TO_PREVIOUS, and only the first panel is absolute. The section
+        /// must exist.
         /// </summary>
         public void AutoComplete(String tag, bool resetCounters, bool useAlternateNamingForSecondary)
         {
@@ -247,7 +248,7 @@ namespace DeepExLink
                     {
                         // The first panel is absolute. UpdatePositions places it at
                         // RelativePosition.
-                        nextPanel.isRelativeTo = 0;
+                        nextPanel.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART;
                         if (i == 0)
                         {
                             // RelativePosition.x carries startOffset so the absolute placement
@@ -257,9 +258,9 @@ namespace DeepExLink
                     }
                     else
                     {
-                        // Mode 3 stores the gap after the previous panel's end. For example, a
-                        // previous panel at 0 with width 3 and this one at 3 gives x 0.
-                        nextPanel.isRelativeTo = 3;
+                        // RELATIVE_TO_PREVIOUS stores the gap after the previous panel's end. For
+                        // example, a previous panel at 0 with width 3 and this one at 3 gives x 0.
+                        nextPanel.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_PREVIOUS;
                         nextPanel.RelativeItemTag = lastItem.Tag;
                         nextPanel.RelativePosition = nextPanel.Transform.Position - lastItem.Transform.Position;
                         nextPanel.RelativePosition.x -= lastItem.Dimension.x;
@@ -333,7 +334,7 @@ namespace DeepExLink
                     //HyperTailing
                     if (lastItem == null)
                     {
-                        nextPanel.isRelativeTo = 0;
+                        nextPanel.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART;
                         if(i ==0)
                         {
                             nextPanel.RelativePosition.x = startOffset;//per evitare misaligning di moduli con offset x serve aggiungerlo al primo
@@ -341,7 +342,7 @@ namespace DeepExLink
                     }
                     else
                     {
-                        nextPanel.isRelativeTo = 3;
+                        nextPanel.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_PREVIOUS;
                         nextPanel.RelativeItemTag = lastItem.Tag;
                         nextPanel.RelativePosition = nextPanel.Transform.Position - lastItem.Transform.Position;
                         nextPanel.RelativePosition.x -= lastItem.Dimension.x;
@@ -399,7 +400,7 @@ namespace DeepExLink
                 double t_x = ws.WallItems[1].GetTemplate().Dimension.x;
 
                 //34-18=16
-                WallItemDx i1 = new WallItemDx() { SectionTag = ws.Tag, isRelativeTo = 0 };
+                WallItemDx i1 = new WallItemDx() { SectionTag = ws.Tag, isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART };
 
                 i1.SetFromSectionAndHeight(Vertex.Zero(), ws, 1, true, Dimension.z);
                 // Example with o1 16 and t_x 18: 16 / 2 - 18 = -10 for the left copy, and the
@@ -411,7 +412,7 @@ namespace DeepExLink
                 ls.Add(i1);
                 itemListManager.AddItem(ItemList, i1);
 
-                WallItemDx i2 = new WallItemDx() { SectionTag = ws.Tag, isRelativeTo = 0 };
+                WallItemDx i2 = new WallItemDx() { SectionTag = ws.Tag, isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART };
                 i2.SetFromSectionAndHeight(Vertex.Zero(), ws, 1, true, Dimension.z);
                 i2.Transform.Position.x = -(o1 / 2);
                 i2.RelativePosition = i2.Transform.Position.Clone();
@@ -445,12 +446,12 @@ namespace DeepExLink
 
                 if (lastItem == null)
                 {
-                    wi.isRelativeTo = 0;
+                    wi.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART;
                     wi.RelativePosition = wi.Transform.Position.Clone();
                 }
                 else
                 {
-                    wi.isRelativeTo = 3;//le items indepentendi hanno bisogno di utilizzare il tiling con i moduli aggiuntivi
+                    wi.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_PREVIOUS;//le items indepentendi hanno bisogno di utilizzare il tiling con i moduli aggiuntivi
                     wi.RelativeItemTag = lastItem.Tag;
                     wi.RelativePosition = wi.Transform.Position - lastItem.Transform.Position;
                     // The tail is the distance between the two origins minus the previous item's
@@ -476,12 +477,12 @@ namespace DeepExLink
             int errors = 0;
             foreach (WallItemDx wallItem in ItemList)
             {
-                if (wallItem.isRelativeTo != 0 && wallItem.isRelativeTo != 1)//se e uno dei tre caso purtroppo devo controllare se il tag del modulo di referenza snon e cancellato
+                if (wallItem.isRelativeTo != dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART && wallItem.isRelativeTo != dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTEND)//se e uno dei tre caso purtroppo devo controllare se il tag del modulo di referenza snon e cancellato
                 {
                     if (GetItemByTag(wallItem.RelativeItemTag) == null)
                     {
                         wallItem.RelativePosition = wallItem.Transform.Position.Clone();
-                        wallItem.isRelativeTo = 0;
+                        wallItem.isRelativeTo = dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART;
                         errors++;
                     }
                     #region NecessitaVisto che il modulo potrebbe cambiare tipologia
@@ -511,13 +512,13 @@ namespace DeepExLink
             {
                 //parte relativa al calcolo delle nuove quote x in base al wallTag selezionato
                 Vertex wallItemDim = wallItem.GetDimensions();
-                if(wallItem.isRelativeTo == 0)//nel caso la posizione sia assoluta, assegnamo dimmettamente le quote rispetto all'origine
+                if(wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTSTART)//nel caso la posizione sia assoluta, assegnamo dimmettamente le quote rispetto all'origine
                 {
                     wallItem.Transform.Position.x = wallItem.RelativePosition.x;
                     wallItem.Transform.Position.y = wallItem.RelativePosition.y;
                     wallItem.Transform.Position.z = wallItem.RelativePosition.z;
                 }
-                else if(wallItem.isRelativeTo == 1)//Posizione relativa al muro, partendo dalla fine
+                else if(wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_SEGMENTEND)//Posizione relativa al muro, partendo dalla fine
                 {
                     // For example, length 10, RelativePosition.x 1 and item width 3 give x = 6.
                     wallItem.Transform.Position.x = Dimension.x - wallItem.RelativePosition.x - wallItemDim.x; //lenght - itemLenght - distPos
@@ -536,9 +537,9 @@ namespace DeepExLink
                     Vertex parentItemDim = parentItem.GetDimensions();//compariamo le dimensioni di entrambi
 
                     // This base is the parent position plus the stored offset. Each mode below
-                    // then adjusts one axis, and modes outside 3 to 8 keep the base unchanged.
+                    // then adjusts one axis, and other modes keep the base unchanged.
                     Vertex parentItemPos = parentItem.Transform.Position + wallItem.RelativePosition;//ottiamo la posizione del parentItem spostato con l offset
-                    if(wallItem.isRelativeTo == 3)
+                    if(wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_PREVIOUS)
                     {
                         if (wallItem.isManuallyModified)
                         {//WallItem mantiene suo spostamento dopo l aggiornamento
@@ -550,25 +551,25 @@ namespace DeepExLink
                         }
                     }
                     else
-                        if(wallItem.isRelativeTo == 4)
+                        if(wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_NEXT)
                     {
-                        // Mode 4 places the item before the parent, ending at the parent's origin
-                        // plus the offset.
+                        // RELATIVE_TO_NEXT places the item before the parent, ending at the
+                        // parent's origin plus the offset.
                         parentItemPos.x -= wallItemDim.x;
                     }
-                        else if(wallItem.isRelativeTo == 5)
+                        else if(wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_OUTSIDE)
                     {
                         parentItemPos.y += parentItemDim.y;
                     }
-                    else if(wallItem.isRelativeTo == 6)
+                    else if(wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_INSIDE)
                     {
                         parentItemPos.y -= wallItemDim.y;
                     }
-                    else if (wallItem.isRelativeTo == 7)
+                    else if (wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_OVER)
                     {
                         parentItemPos.z += parentItemDim.z;
                     }
-                    else if (wallItem.isRelativeTo == 8)
+                    else if (wallItem.isRelativeTo == dxTypes.wallItemPosition.RELATIVE_TO_BELLOW)
                     {
                         parentItemPos.z -= parentItemDim.z;
                     }
