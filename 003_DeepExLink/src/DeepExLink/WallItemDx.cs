@@ -11,7 +11,7 @@ namespace DeepExLink
     public class WallItemDx : DeepExEntity
     {
         //Abbiamo due casi, il primo dove useLocalDef = false e il secondo dove useLocalDef = true
-        //Nel primo caso le dimensioni sono quelle del Dx.Tag specificato in SessiosastoTag, 
+        //Nel primo caso le dimensioni sono quelle del Dx.Tag specificato in SectionTag, 
         //Nel secondo caso Dimension contiene le dimensioni string esatte del elemento da usare
         public bool useLocalDef = false;
         public int LocalIndex = -1;//il pacchetto di problemi si risolverebbe usando gli apstractFactory

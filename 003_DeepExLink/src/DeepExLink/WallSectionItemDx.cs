@@ -1,6 +1,6 @@
 namespace DeepExLink
 {
-    //WallItemsVenuqnqno influenzati dalla sezione
+    //WallItems vengono influenzati dalla sezione
     public class WallSectionItemDx : DeepExEntity
     {
         public string TemplateTag = "";
