@@ -86,14 +86,14 @@ namespace ValriLix.Dtm
         {
             try
             {
-                sDtmLite expDtm = null;
+                sDtmLite importedDtm = null;
                 XmlSerializer reader = new XmlSerializer(typeof(sDtmLite));
                 using (FileStream fs = new FileStream(filename, FileMode.Open))
                 using (StreamReader sr = new StreamReader(fs))
                 {
-                    expDtm = (sDtmLite)reader.Deserialize(sr);
+                    importedDtm = (sDtmLite)reader.Deserialize(sr);
                 }
-                return expDtm;
+                return importedDtm;
             }
             catch
             {
@@ -109,11 +109,11 @@ namespace ValriLix.Dtm
         {
             try
             {
-                sDtmLite expDtm = null;
+                sDtmLite importedDtm = null;
                 XmlSerializer reader = new XmlSerializer(typeof(sDtmLite));
                 StreamReader sr = new StreamReader(stream);
-                expDtm = (sDtmLite)reader.Deserialize(sr);
-                return expDtm;
+                importedDtm = (sDtmLite)reader.Deserialize(sr);
+                return importedDtm;
             }
             catch
             {

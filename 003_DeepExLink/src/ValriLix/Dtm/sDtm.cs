@@ -545,7 +545,7 @@ namespace ValriLix.Dtm
                     var edgeKey = edgeKeys[i];
 
                     //Check if some of the points are coincident with the line
-                    if (!intersections[i].CheckCoincidence((sVector3)p1, false) && !intersections[i].CheckCoincidence((sVector3)p2, false))
+                    if (!intersections[i].CheckCoincidence(p1, false) && !intersections[i].CheckCoincidence(p2, false))
                     {
                         var edgeIntersectionIndex = AddPoint(intersections[i], true);
                         var trianglesByEdge = GetTrianglesByEdge(edgeKey);

@@ -46,12 +46,11 @@ namespace ValriLix.Dtm
                 int k = vertexIndex(j + 1);
 
                 double x1 = vertexList[i].x;
-                // Despite the name, z1 holds the y coordinate; the test is on the XY plane.
-                double z1 = vertexList[i].y;
+                double y1 = vertexList[i].y;
                 double x2 = vertexList[k].x;
-                double z2 = vertexList[k].y;
+                double y2 = vertexList[k].y;
 
-                sum += (x2 - x1) * (z2 + z1);
+                sum += (x2 - x1) * (y2 + y1);
             }
             if (sum >= 0)
             {
@@ -244,7 +243,6 @@ namespace ValriLix.Dtm
         public double[] MinMaxEdgeToPerimeterRatio(List<sDtmVertexL> VertexListRef)
         {
             double trianglePerimeter;
-            double[] _retval = new double[1];
             // Calculate edge lengths
             double e0 = GetEdgeLength2D(0, VertexListRef);
             double e1 = GetEdgeLength2D(1, VertexListRef);

@@ -136,7 +136,7 @@ namespace ValriLix.sMath
                     
                     int[] nextTri = getNextTriangle(nxt);
                     int triState = CheckTriangle(nextTri);
-                    if (triState == 0)
+                    if (triState == TRIANGLE_OK)
                     {
                         res.Add(nextTri);  // add the triangle
                         vertexList[nextTri[1]].isActive = false;  // make the middle vertex inacive
@@ -146,12 +146,12 @@ namespace ValriLix.sMath
                         count++;
                         iterCount = 0;
                     }
-                    else if (triState == 2 || triState == 3)
+                    else if (triState == TRIANGLE_OUTSIDE || triState == TRIANGLE_INCLUDES_POINTS)
                     {
                         // Rejected ear: advance one vertex and try the next corner.
                         nxt = vertexList[nextTri[1]].index;  // move on a bit as if middle was removed.
                     }
-                    else if (triState == 1)
+                    else if (triState == TRIANGLE_INCOMPLETE)
                     {
                         break; 
                     }
@@ -212,7 +212,7 @@ namespace ValriLix.sMath
 
                 for (int i = 0; i < 2; i++)
                 {
-                    if (tri[i] < 0) { return 1; } // Incomplete
+                    if (tri[i] < 0) { return TRIANGLE_INCOMPLETE; }
                 }
 
                 // Tests the midpoint of the closing diagonal from the third vertex back to the
