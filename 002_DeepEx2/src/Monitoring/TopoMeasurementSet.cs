@@ -33,7 +33,7 @@ namespace DeepEx2.Monitoring
         public void RegenerateTimeLine()
         {
 
-            TimeLine timeLine1 = new TimeLine()
+            TimeLine newTimeLine = new TimeLine()
             {
                 Tag = Tag
             };
@@ -55,12 +55,12 @@ namespace DeepEx2.Monitoring
 
                 }
 
-                timeLine1.AddEventsList(newEvents);
+                newTimeLine.AddEventsList(newEvents);
 
             }
 
             //Assign initial node:
-            ConstructionTimeEvent firstEvent = timeLine1.GetFirstEvent();
+            ConstructionTimeEvent firstEvent = newTimeLine.GetFirstEvent();
 
             if (firstEvent != null)
             {
@@ -73,7 +73,7 @@ namespace DeepEx2.Monitoring
             }
 
 
-            timeline = timeLine1;
+            timeline = newTimeLine;
         }
 
         public class sMonitoringPoint : sTopoPoint

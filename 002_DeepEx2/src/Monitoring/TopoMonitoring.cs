@@ -52,8 +52,8 @@ namespace DeepEx2.Monitoring
                 {
                     if (!measurementSets.ContainsKey(p.MeasurementSet))
                     {
-                        TopoMeasurementSet set1 = new TopoMeasurementSet() { Tag = p.MeasurementSet };
-                        measurementSets.Add(p.MeasurementSet, set1);
+                        TopoMeasurementSet newSet = new TopoMeasurementSet() { Tag = p.MeasurementSet };
+                        measurementSets.Add(p.MeasurementSet, newSet);
                     }
                     measurementSets[p.MeasurementSet].Points.Add(pt);
 
@@ -107,10 +107,10 @@ namespace DeepEx2.Monitoring
                 {
                     if (!measurementSets.ContainsKey(p.MeasurementSet))
                     {
-                        TopoMeasurementSet set1 = new TopoMeasurementSet() { Tag = p.MeasurementSet };
+                        TopoMeasurementSet newSet = new TopoMeasurementSet() { Tag = p.MeasurementSet };
 
-                        measurementSets.Add(p.MeasurementSet, set1);
-                        Measurements.Add(set1);
+                        measurementSets.Add(p.MeasurementSet, newSet);
+                        Measurements.Add(newSet);
                     }
                     // A name the set already holds gets the next free suffix, "P1-1", "P1-2", ...,
                     // as the file importer names repeats.
