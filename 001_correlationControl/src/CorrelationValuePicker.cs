@@ -353,7 +353,7 @@ namespace correlationControl
 				{
 					// Converts the point's values to screen pixels; only X is used next, so the
 					// choice of Y axis does not affect the test.
-					nuovo = graph.GraphPane.GeneralTransform(((ZedGraph.PointPairBase)(found_curve.Points[index])), ZedGraph.CoordType.AxisXY2Scale);
+					nuovo = graph.GraphPane.GeneralTransform(found_curve.Points[index], ZedGraph.CoordType.AxisXY2Scale);
 					// Example: pointer at x=305 and point at pixel 312 gives a distance of 7, so
 					// the crosshair moves. A point at pixel 320 gives 15, so nothing changes and
 					// the previous crosshair stays.
@@ -382,11 +382,11 @@ namespace correlationControl
 						// A vertical line at the point's X and a horizontal line at its Y. The
 						// AxisXYScale frame keeps them at data positions on redraw, and A_InFront
 						// draws them above the curves.
-						incrocioX = new LineObj(Color.DarkGray, ((ZedGraph.PointPairBase)(found_curve.Points[index])).X, y3,((ZedGraph.PointPairBase)(found_curve.Points[index])).X, y1);
+						incrocioX = new LineObj(Color.DarkGray, found_curve.Points[index].X, y3,found_curve.Points[index].X, y1);
 						incrocioX.Location.CoordinateFrame = CoordType.AxisXYScale;
 						incrocioX.ZOrder = ZOrder.A_InFront;
 							
-						incrocioY = new LineObj(Color.DarkGray, x3,((ZedGraph.PointPairBase)(found_curve.Points[index])).Y, x1, ((ZedGraph.PointPairBase)(found_curve.Points[index])).Y);
+						incrocioY = new LineObj(Color.DarkGray, x3,found_curve.Points[index].Y, x1, found_curve.Points[index].Y);
 						incrocioY.Location.CoordinateFrame = CoordType.AxisXYScale;
 						incrocioY.ZOrder = ZOrder.A_InFront;
 
@@ -397,11 +397,11 @@ namespace correlationControl
 
 						// Two decimals are shown, for example 3.14159 becomes "3.14", while selX
 						// and selY keep full precision.
-						valueX.Text = ((ZedGraph.PointPairBase)(found_curve.Points[index])).X.ToString("f2");
-						valueY.Text = ((ZedGraph.PointPairBase)(found_curve.Points[index])).Y.ToString("f2");
+						valueX.Text = found_curve.Points[index].X.ToString("f2");
+						valueY.Text = found_curve.Points[index].Y.ToString("f2");
 
-						selX = ((ZedGraph.PointPairBase)(found_curve.Points[index])).X;
-						selY = ((ZedGraph.PointPairBase)(found_curve.Points[index])).Y;
+						selX = found_curve.Points[index].X;
+						selY = found_curve.Points[index].Y;
 						
 						// Raised on every qualifying mouse move, so subscribers may receive the
 						// same point many times in a row.
@@ -620,8 +620,7 @@ namespace correlationControl
 				graphCurves.Add(curve);
 			// The curve is added without a symbol. The symbol type then comes from curve.Symbol
 			// and its size from SymbolSize, and ShowMarker is set only when that symbol is not None.
-			LineItem temp = graph.GraphPane.AddCurve(curve.CurveName, curve.Values, curve.CurveColor,SymbolType.None);
-			curve.myCurve = temp;
+			curve.myCurve = graph.GraphPane.AddCurve(curve.CurveName, curve.Values, curve.CurveColor,SymbolType.None);
 			curve.myCurve.Line.Width = curve.Width;
 				
 			if (!(curve.Symbol == SymbolType.None))
@@ -676,7 +675,7 @@ namespace correlationControl
 			if (selectable)
 				graphCurves.Add(bar);
 			
-			BarItem temp = graph.GraphPane.AddBar(bar.BarName,bar.Values,bar.BarColor);
+			graph.GraphPane.AddBar(bar.BarName,bar.Values,bar.BarColor);
 			IntColor++;
 			
 			graph.GraphPane.AxisChange();
@@ -994,7 +993,7 @@ namespace correlationControl
 			{
 				if ((cmbCurves.SelectedItem is GraphCurve) 	//a curve is selected
 					&& ((e.KeyCode == Keys.Return ) 	// the enter key is pressed...
-					|| (e.KeyCode == Keys.Return)))
+					|| (e.KeyCode == Keys.Enter)))
 				{					
 					GraphCurve g = (GraphCurve) cmbCurves.SelectedItem;
 					double toSearch = System.Convert.ToDouble(valueY.Text);
